@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class PlayerTrigger : MonoBehaviour {
+	public Pro_Bike probikeRef;
+	public GameObject resetButton;
+	public GameObject BikeRef;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	/// <summary>
+	/// Any collision on this object counts as a head hit: it shows the reset button and stops bike
+	/// control.
+	/// </summary>
+	void OnCollisionEnter(Collision col){
+		Debug.Log ("head hitted"+col.collider.name);
+
+		resetButton.SetActive (true);
+		BikeRef.GetComponent<Pro_Bike> ().enabled = false;
+
+	}
+
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One tile in the player-level list, showing name, code, play count and a played tick.
+/// </summary>
+public class UserLevel_BM : MonoBehaviour 
+{
+	public Text Name;
+	public Text Code;
+	public Text totalPlays;
+	public GameObject tick;
+
+	string levelNameString = string.Empty;
+
+	public void TimeMsg(LVO voo)
+	{		
+		Code.text = string.Empty+voo.levelname;
+		levelNameString = voo.levelname;
+		Name.text = voo.uname;
+		totalPlays.text = "Plays   "+voo.played;
+		// Substring match on the stored played list, so a level name contained in another stored
+		// name also shows the tick.
+		if(PlayerPrefs.GetString("iplayedtheselevels", string.Empty).Contains(voo.levelname))
+		{
+			// The tick is only ever switched on here, so a reused tile keeps an earlier tick.
+			tick.SetActive(true);
+		}
+	}
+
+	public void LoadThisLevel()
+	{
+		print("playlevel" + Name.text);
+		LevelParser.mee.getLevelDataAt(levelNameString, false);
+	}
+}

@@ -1,0 +1,57 @@
+using UnityEngine;
+
+
+
+
+
+public class downloadlevelsscroll : MonoBehaviour
+{
+    private int newCount = 1;
+    private GameObject[] Tiles = new GameObject[20];
+    public GameObject downloadbuttonsholder;
+    private GUITexture hitareaforbuttons;
+    private int count;
+    public Texture[] aa;
+    public static downloadlevelsscroll mee;
+    public float alphaa = 1.0f;
+    // Use this for initialization
+
+    void Start()
+    {
+
+        mee = this;
+    }
+
+
+    /// <summary>
+    /// Builds one download tile per underscore-separated name stored under "ulevels".
+    /// </summary>
+    public void setDownloadedItems()
+    {
+      
+
+      // An unset key gives an empty string, which splits into one empty entry, so one tile is
+      // still made.
+      string[] aaaa = PlayerPrefs.GetString("ulevels").Split('_');
+        print("user player pref==" + PlayerPrefs.GetString("ulevels"));
+
+        for (int i=0; i< aaaa.Length; i++)
+        {
+
+            // Tiles are spaced 1/5.3 apart on x, e.g. the third tile at 0.01 + 2/5.3, about 0.387.
+            GameObject tiless = Instantiate(Resources.Load("Downloadlevelsicon"), new Vector3(0.01f + (i / 5.3f), 0.01f, 1.0f), Quaternion.identity) as GameObject;
+			tiless.name = "tile" + (i+1);
+			tiless.transform.parent = downloadbuttonsholder.transform;
+			tiless.GetComponent<prevDonloaded>().levelName=aaaa[i];
+
+        }
+
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

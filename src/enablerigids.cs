@@ -1,0 +1,57 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class enablerigids : MonoBehaviour {
+    public Transform blastobj;
+    public Transform blasteffect;
+
+    // Use this for initialization
+    void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        if (Input.GetKeyDown(KeyCode.Space))
+        {
+            StartCoroutine(waitforblast());
+        }
+    }
+    /// <summary>
+    /// Breaks blastobj apart one second after the trigger: each child gets an effect, a light
+    /// Rigidbody and an outward push.
+    /// </summary>
+    IEnumerator waitforblast()
+    {
+       
+        yield return new WaitForSeconds(1f);
+        // Every direct child must have a Collider, or GetComponent returns null and enabling it
+        // throws.
+        foreach (Transform child in blastobj)
+        {
+          GameObject blasteffects=  (GameObject)Instantiate(blasteffect.gameObject, child.transform.position, child.transform.rotation);
+            // Each effect copy is destroyed after one second.
+            Destroy(blasteffects, 1.0f);
+
+            // AddComponent runs on every call, so a second blast on a child that already has a
+            // Rigidbody returns null and the mass assignment fails.
+            Rigidbody aaa= child.gameObject.AddComponent<Rigidbody>();
+            aaa.mass = .1f;
+            aaa.interpolation = RigidbodyInterpolation.Interpolate;
+            child.gameObject.GetComponent<Collider>().enabled = true;
+            // Explosion origin is the world point Vector3.back with a radius of 1000 and an upward
+            // modifier of 10000.
+            child.gameObject.GetComponent<Rigidbody>().AddExplosionForce(50, Vector3.back, 1000, 10000);
+
+        }
+    }
+    void OnTriggerEnter( Collider col)
+    {
+        // Only colliders tagged Frontwheel set off the blast.
+        if(col.gameObject.tag == "Frontwheel")
+        {
+            StartCoroutine(waitforblast());
+        }
+    }
+}
