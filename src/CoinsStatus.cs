@@ -25,7 +25,7 @@ public class CoinsStatus : MonoBehaviour
 	public void updateCoins ()
 	{
 
-        
+		txt.text = "" + Upgradepage.CheckCash();
 		 
 	}
 

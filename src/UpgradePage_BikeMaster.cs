@@ -197,14 +197,14 @@ public class UpgradePage_BikeMaster : MonoBehaviour
 	void StartRotation()
 	{
 		set2.transform.eulerAngles=setangles;
-		if(set2.GetComponent<Rotate>())
-			set2.GetComponent<Rotate>().enabled=true;
+		if(set2.GetComponent<rotateComponent>())
+			set2.GetComponent<rotateComponent>().enabled=true;
 	}
 
 	public void StopRotation()
 	{
-		if(set2.GetComponent<Rotate>())
-			set2.GetComponent<Rotate>().enabled=false;
+		if(set2.GetComponent<rotateComponent>())
+			set2.GetComponent<rotateComponent>().enabled=false;
 		set2.transform.eulerAngles=setangles;
 	}
 

@@ -19,7 +19,7 @@ public class UserLevels_BM : MonoBehaviour
 	public GameObject downloadPop;
 	public Scrollbar scroll;
 	public Scrollbar scroll2;
-	public SlidercreatelvlControlHorizontal userCreatedLvlsScriptRef;
+	public createlevelsscroll userCreatedLvlsScriptRef;
 
 	float val=1000f;
 #endregion vars
@@ -96,13 +96,13 @@ public class UserLevels_BM : MonoBehaviour
 	{
 		Close();
 		createPop1.SetActive(true);		
-		SlidercreatelvlControlHorizontal.mee.setCreatedItems();
+		createlevelsscroll.mee.setCreatedItems();
 	}
 
 	public void OpenDownloadedLevels()
 	{
 		Close();
 		downloadPop.SetActive(true);		
-		SliderControlHorizontal.mee.setDownloadedItems();		
+		downloadlevelsscroll.mee.setDownloadedItems();		
 	}
 }

@@ -1,0 +1,6 @@
+public class LVO
+{
+	public string levelname;
+	public string uname;
+	public int played;
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class LevelSelection_BikeMaster : MonoBehaviour
+{
+	// Same value as Missionselectionpage.Levelselectedbyuser.
+	public static int SelectedLevel
+	{
+		get { return Missionselectionpage.Levelselectedbyuser; }
+		set { Missionselectionpage.Levelselectedbyuser = value; }
+	}
+
+	public void Open()
+	{
+		gameObject.SetActive(true);
+	}
+}

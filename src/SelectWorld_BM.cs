@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SelectWorld_BM : MonoBehaviour
+{
+	public void Open()
+	{
+		gameObject.SetActive(true);
+	}
+}

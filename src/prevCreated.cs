@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class prevCreated : MonoBehaviour
+{
+	public string levelName;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class prevDonloaded : MonoBehaviour
+{
+	public string levelName;
+}
