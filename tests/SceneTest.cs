@@ -1,0 +1,36 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Every test starts from an empty scene, empty PlayerPrefs and the game's statics at their start values.
+public abstract class SceneTest
+{
+	protected SceneTest()
+	{
+		foreach (GameObject go in Resources.FindObjectsOfTypeAll<GameObject>())
+			Object.Destroy(go);
+		PlayerPrefs.DeleteAll();
+		Time.timeScale = 1;
+		Input.touches = new Touch[0];
+		Input.keysDown = new KeyCode[0];
+		Input.mousePosition = Vector3.zero;
+		Missionselectionpage.Levelselectedbyuser = 1;
+		BikeUpgrade.current_bike = 1;
+		BikeUpgrade.IsGamePaused = false;
+		GameController.savepoint = Vector3.one;
+		GameController.isLevelCompleted = false;
+		GameController.totalFails = 0;
+		Menu_BikeMaster.IsMultiPlayer = false;
+		AllMenuController_BikeMaster.startwithPage = 0;
+		RBike.Totalstunts = 0;
+		Application.LoadLevel("Game_Main");
+	}
+
+	// Builds Game_Main as the example does and runs it through the countdown.
+	protected static void StartLevel()
+	{
+		GameMainScene.Build();
+		Time.Advance(5.2f);
+	}
+}
