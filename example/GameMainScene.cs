@@ -4,6 +4,9 @@ using UnityEngine.UI;
 // The host's part: the Game_Main scene as the editor holds it, and the prefabs the scripts load.
 public static class GameMainScene
 {
+	// The bike's own colliders sit on Unity's Ignore Raycast layer, so its ground rays miss them.
+	const int IgnoreRaycast = 2;
+
 	public static GameObject Child(GameObject parent, string name, float x = 0, float y = 0)
 	{
 		var go = new GameObject(name);
@@ -59,6 +62,7 @@ public static class GameMainScene
 		r.AnChar.AddComponent<Animator>();
 		r.AnChar.AddComponent<CharController>();
 		var body = Child(r.AnChar, "RiderBody");
+		body.layer = IgnoreRaycast;
 		body.AddComponent<BoxCollider2D>().size = new Vector2(0.4f, 0.8f);
 		body.AddComponent<RCollisionTester>();
 		r.anim_helmet = Child(r.AnChar, "Helmet").AddComponent<SkinnedMeshRenderer>();
@@ -88,6 +92,7 @@ public static class GameMainScene
 	static Rigidbody2D Wheel(GameObject bike, string name, float x)
 	{
 		var wheel = Child(bike, name, x, -0.5f);
+		wheel.layer = IgnoreRaycast;
 		wheel.AddComponent<CircleCollider2D>().radius = 0.35f;
 		return wheel.AddComponent<Rigidbody2D>();
 	}

@@ -24,6 +24,7 @@ public abstract class SceneTest
 		Menu_BikeMaster.IsMultiPlayer = false;
 		AllMenuController_BikeMaster.startwithPage = 0;
 		RBike.Totalstunts = 0;
+		Editortarget.ispaused = false;
 		Application.LoadLevel("Game_Main");
 	}
 

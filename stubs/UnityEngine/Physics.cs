@@ -153,6 +153,9 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		// Rays skip this layer, as Unity's default layer mask does.
+		internal const int IgnoreRaycastLayer = 2;
+
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, Mathf.Infinity); }
 
 		// The nearest enabled collider in the scene that the ray meets within maxDistance.
@@ -163,7 +166,7 @@ namespace UnityEngine
 			float best = maxDistance;
 			foreach (Collider c in Resources.FindObjectsOfTypeAll<Collider>())
 			{
-				if (!c.enabled || !c.gameObject.activeInHierarchy) continue;
+				if (!c.enabled || !c.gameObject.activeInHierarchy || c.gameObject.layer == IgnoreRaycastLayer) continue;
 				Vector3 min, max;
 				c.Bounds(out min, out max);
 				float d;
@@ -216,7 +219,7 @@ namespace UnityEngine
 			float best = distance;
 			foreach (Collider2D c in Resources.FindObjectsOfTypeAll<Collider2D>())
 			{
-				if (!c.enabled || !c.gameObject.activeInHierarchy) continue;
+				if (!c.enabled || !c.gameObject.activeInHierarchy || c.gameObject.layer == Physics.IgnoreRaycastLayer) continue;
 				Vector3 min, max;
 				c.Bounds(out min, out max);
 				float d;

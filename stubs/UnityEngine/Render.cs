@@ -15,7 +15,7 @@ namespace UnityEngine
 
 	public class Renderer : Behaviour
 	{
-		Material _material;
+		[System.NonSerialized] Material _material;
 
 		public Material material
 		{

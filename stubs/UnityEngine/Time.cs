@@ -37,6 +37,7 @@ namespace UnityEngine
 				frameCount++;
 				float dt = frame * timeScale;
 				now += dt;
+				deltaTime = dt;
 				RunStarts();
 				fixedBehind += dt;
 				while (fixedBehind >= fixedDeltaTime - 1e-6)
