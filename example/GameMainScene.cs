@@ -140,6 +140,25 @@ public static class GameMainScene
 		return new Touch { position = new Vector2((at.x / (5 * aspect) + 1) / 2 * Screen.width, (at.y / 5 + 1) / 2 * Screen.height) };
 	}
 
+	// The sound manager with a source and blank clips for each sound it plays.
+	public static SoundManager Sounds(GameObject parent)
+	{
+		SoundManager sound = Child(parent, "SoundManager").AddComponent<SoundManager>();
+		sound.musicSource = sound.gameObject.AddComponent<AudioSource>();
+		sound.bikeSource = sound.gameObject.AddComponent<AudioSource>();
+		sound.groundSource = sound.gameObject.AddComponent<AudioSource>();
+		sound.source1 = sound.gameObject.AddComponent<AudioSource>();
+		sound.source2 = sound.gameObject.AddComponent<AudioSource>();
+		sound.source3 = sound.gameObject.AddComponent<AudioSource>();
+		sound.musicClips = Many<AudioClip>(1, "Music");
+		sound.bikeClips = Many<AudioClip>(2, "Engine");
+		sound.groundClips = Many<AudioClip>(3, "Ground");
+		sound.source1Clips = Many<AudioClip>(2, "Effect");
+		sound.source2Clips = Many<AudioClip>(2, "Crash");
+		sound.source3Clips = Many<AudioClip>(1, "Voice");
+		return sound;
+	}
+
 	// Builds Game_Main inactive, sets the fields the Inspector holds, then activates it.
 	public static GameObject Build()
 	{
@@ -180,19 +199,7 @@ public static class GameMainScene
 		}
 		controller.levelFailScriptRef = failPage;
 
-		SoundManager sound = Child(scene, "SoundManager").AddComponent<SoundManager>();
-		sound.musicSource = sound.gameObject.AddComponent<AudioSource>();
-		sound.bikeSource = sound.gameObject.AddComponent<AudioSource>();
-		sound.groundSource = sound.gameObject.AddComponent<AudioSource>();
-		sound.source1 = sound.gameObject.AddComponent<AudioSource>();
-		sound.source2 = sound.gameObject.AddComponent<AudioSource>();
-		sound.source3 = sound.gameObject.AddComponent<AudioSource>();
-		sound.musicClips = Many<AudioClip>(1, "Music");
-		sound.bikeClips = Many<AudioClip>(2, "Engine");
-		sound.groundClips = Many<AudioClip>(3, "Ground");
-		sound.source1Clips = Many<AudioClip>(2, "Effect");
-		sound.source2Clips = Many<AudioClip>(2, "Crash");
-		sound.source3Clips = Many<AudioClip>(1, "Voice");
+		Sounds(scene);
 
 		loading load = Child(scene, "Loading").AddComponent<loading>();
 		load.loadingScreen = Child(load.gameObject, "LoadingScreen");

@@ -27,13 +27,6 @@ public class EditorTests : SceneTest
 		return Child(parent, name).AddComponent<Text>();
 	}
 
-	static AudioClip[] Clips(int count)
-	{
-		var clips = new AudioClip[count];
-		for (int i = 0; i < count; i++) clips[i] = new AudioClip();
-		return clips;
-	}
-
 	void Scene(string level)
 	{
 		Application.LoadLevel(level);
@@ -57,19 +50,7 @@ public class EditorTests : SceneTest
 		GameEffectsControler effects = Child(root, "Effects").AddComponent<GameEffectsControler>();
 		effects.particleSystems = new[] { Child(root, "Burst") };
 		effects.EndParticleEffects = new[] { Child(root, "End0"), Child(root, "End1"), Child(root, "End2") };
-		SoundManager sound = Child(root, "SoundManager").AddComponent<SoundManager>();
-		sound.musicSource = sound.gameObject.AddComponent<AudioSource>();
-		sound.bikeSource = sound.gameObject.AddComponent<AudioSource>();
-		sound.groundSource = sound.gameObject.AddComponent<AudioSource>();
-		sound.source1 = sound.gameObject.AddComponent<AudioSource>();
-		sound.source2 = sound.gameObject.AddComponent<AudioSource>();
-		sound.source3 = sound.gameObject.AddComponent<AudioSource>();
-		sound.musicClips = Clips(1);
-		sound.bikeClips = Clips(2);
-		sound.groundClips = Clips(3);
-		sound.source1Clips = Clips(2);
-		sound.source2Clips = Clips(2);
-		sound.source3Clips = Clips(1);
+		GameMainScene.Sounds(root);
 		root.SetActive(true);
 		Time.Advance(0.02f);
 	}
