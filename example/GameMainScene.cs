@@ -15,14 +15,14 @@ public static class GameMainScene
 		return go;
 	}
 
-	static T[] Many<T>(int count, string name) where T : Object, new()
+	public static T[] Many<T>(int count, string name) where T : Object, new()
 	{
 		var items = new T[count];
 		for (int i = 0; i < count; i++) items[i] = new T { name = name + (i + 1) };
 		return items;
 	}
 
-	static Text Label(GameObject parent, string name)
+	public static Text Label(GameObject parent, string name)
 	{
 		return Child(parent, name).AddComponent<Text>();
 	}
@@ -46,7 +46,6 @@ public static class GameMainScene
 	{
 		var bike = new GameObject("Bike_" + number);
 		Resources.Register("Bike_" + number, bike);
-		bike.tag = "Player";
 		bike.AddComponent<Rigidbody2D>().mass = 80;
 		RBike r = bike.AddComponent<RBike>();
 		r.COM = Child(bike, "COM", 0, -0.2f).transform;
@@ -89,7 +88,7 @@ public static class GameMainScene
 		r.bike3d_col.AddComponent<BoxCollider>().size = new Vector3(1.8f, 1, 0.5f);
 	}
 
-	static Rigidbody2D Wheel(GameObject bike, string name, float x)
+	public static Rigidbody2D Wheel(GameObject bike, string name, float x)
 	{
 		var wheel = Child(bike, name, x, -0.5f);
 		wheel.layer = IgnoreRaycast;

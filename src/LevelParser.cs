@@ -51,13 +51,10 @@ public class LevelParser : MonoBehaviour
 		AddToList("iplayedtheselevels", name);
 	}
 
-	// Lists are '_'-separated; a name already in the list is not added again.
+	// Lists are '_'-separated.
 	void AddToList(string key, string name)
 	{
 		string list = PlayerPrefs.GetString(key, string.Empty);
-		if (list == string.Empty)
-			PlayerPrefs.SetString(key, name);
-		else if (System.Array.IndexOf(list.Split('_'), name) < 0)
-			PlayerPrefs.SetString(key, list + "_" + name);
+		PlayerPrefs.SetString(key, list == string.Empty ? name : list + "_" + name);
 	}
 }

@@ -25,7 +25,7 @@ public static class LevelServer
 	public static string Download(string code)
 	{
 		string data;
-		if (code != null && levels.TryGetValue(code, out data))
+		if (levels.TryGetValue(code, out data))
 			return data;
 		return null;
 	}

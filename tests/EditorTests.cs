@@ -1,6 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameMainScene;
+using static GarageTests;
 
 public class EditorTests : SceneTest
 {
@@ -15,18 +17,6 @@ public class EditorTests : SceneTest
 		LevelEditorController.isLevelCompleted = false;
 	}
 
-	static GameObject Child(GameObject parent, string name, bool active = true)
-	{
-		GameObject go = GameMainScene.Child(parent, name);
-		go.SetActive(active);
-		return go;
-	}
-
-	static Text Label(GameObject parent, string name)
-	{
-		return Child(parent, name).AddComponent<Text>();
-	}
-
 	void Scene(string level)
 	{
 		Application.LoadLevel(level);
@@ -35,17 +25,17 @@ public class EditorTests : SceneTest
 		var root = new GameObject(level);
 		root.SetActive(false);
 		editor = Child(root, "LevelEditorController").AddComponent<LevelEditorController>();
-		editor.lvlFialScriptRef = Child(root, "LevelFailPage", false).AddComponent<LevelFail_BikeMaster>();
-		var complete = Child(root, "LevelCompletePage", false);
+		editor.lvlFialScriptRef = Off(root, "LevelFailPage").AddComponent<LevelFail_BikeMaster>();
+		var complete = Off(root, "LevelCompletePage");
 		editor.lvlCompleteScriptRef = complete.AddComponent<LevelComplte_BikeMaster>();
 		editor.summaryTxts = new[] { Label(complete, "Score"), Label(complete, "Flips"), Label(complete, "Total") };
-		editor.pauseScriptRef = Child(root, "PausePage", false).AddComponent<Pause_BikeMaster>();
-		editor.publishScriptRef = Child(root, "PublishPop", false).AddComponent<publishPop_BM>();
+		editor.pauseScriptRef = Off(root, "PausePage").AddComponent<Pause_BikeMaster>();
+		editor.publishScriptRef = Off(root, "PublishPop").AddComponent<publishPop_BM>();
 		editor.publishScriptRef.codeText = Label(editor.publishScriptRef.gameObject, "Code");
 		LevelParser parser = Child(root, "LevelParser").AddComponent<LevelParser>();
-		parser.loadingscreen = Child(root, "LoadingScreen", false);
+		parser.loadingscreen = Off(root, "LoadingScreen");
 		holder = parser.levelHolder = Child(root, "LevelHolder").transform;
-		Child(root, "MainView").AddComponent<MainView>().editView = Child(root, "EditView", false);
+		Child(root, "MainView").AddComponent<MainView>().editView = Off(root, "EditView");
 		Child(root, "LevelBoard").AddComponent<SliderControlVertical>();
 		GameEffectsControler effects = Child(root, "Effects").AddComponent<GameEffectsControler>();
 		effects.particleSystems = new[] { Child(root, "Burst") };
@@ -74,7 +64,7 @@ public class EditorTests : SceneTest
 		tile.Name = Label(tile.gameObject, "Name");
 		tile.Code = Label(tile.gameObject, "Code");
 		tile.totalPlays = Label(tile.gameObject, "Plays");
-		tile.tick = Child(tile.gameObject, "Tick", false);
+		tile.tick = Off(tile.gameObject, "Tick");
 		return tile;
 	}
 

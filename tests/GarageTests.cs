@@ -31,13 +31,6 @@ public class GarageTests : SceneTest
 		return Child(parent, name).AddComponent<T>();
 	}
 
-	static T[] Many<T>(int count) where T : Object, new()
-	{
-		var items = new T[count];
-		for (int i = 0; i < count; i++) items[i] = new T();
-		return items;
-	}
-
 	// The Menu scene's garage, then opened.
 	void OpenGarage()
 	{
@@ -67,20 +60,20 @@ public class GarageTests : SceneTest
 		garage.bikes = Kids(page.set2, "Bike", 15);
 		garage.rider = Add<RBike_Upgrade>(page.set2, "Rider");
 		foreach (var mesh in typeof(RBike_Upgrade).GetFields()) mesh.SetValue(garage.rider, Add<SkinnedMeshRenderer>(garage.rider.gameObject, mesh.Name));
-		garage.helmets = Many<Texture>(15);
-		garage.jackets = Many<Texture>(15);
-		garage.pants = Many<Texture>(15);
+		garage.helmets = Many<Texture>(15, "Helmet");
+		garage.jackets = Many<Texture>(15, "Jacket");
+		garage.pants = Many<Texture>(15, "Pant");
 		ctrl.upgradePageRef = page;
 		ctrl.playButton = Add<Button>(go, "Play");
 		ctrl.playButton.gameObject.AddComponent<Image>();
-		ctrl.plyButtonsSkins = Many<Sprite>(2);
+		ctrl.plyButtonsSkins = Many<Sprite>(2, "PlayButton");
 		ctrl.itemPriceTxt = Add<Text>(go, "Price");
 		ctrl.itemPriceTxt2 = Add<Text>(go, "Price2");
 		ctrl.coinImg = Child(go, "Coin");
 		ctrl.BuyAlert = Off(go, "BuyAlert");
 		ctrl.bikeDetails = Child(go, "Details");
 		ctrl.specsArray = System.Array.ConvertAll(Kids(ctrl.bikeDetails, "Spec", 3), k => k.AddComponent<Image>());
-		ctrl.specsSkins = Many<Sprite>(5);
+		ctrl.specsSkins = Many<Sprite>(5, "Spec");
 		ctrl._NameTxt = Add<Text>(ctrl.bikeDetails, "Name");
 		ctrl.scroll = Add<Scrollbar>(go, "Scroll");
 		ctrl.nxtBtn = Child(go, "Next");

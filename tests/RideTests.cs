@@ -107,8 +107,8 @@ public class RideTests : SceneTest
 		bike.AddComponent<Rigidbody2D>().mass = 80;
 		RBikeOpponent o = bike.AddComponent<RBikeOpponent>();
 		o.COM = GameMainScene.Child(bike, "COM", 0, -0.2f).transform;
-		o.frontwheel = Wheel(bike, 0.7f);
-		o.backwheel = Wheel(bike, -0.7f);
+		o.frontwheel = GameMainScene.Wheel(bike, "FrontWheel", 0.7f);
+		o.backwheel = GameMainScene.Wheel(bike, "BackWheel", -0.7f);
 		o.FSuspension = GameMainScene.Child(bike, "FSuspension", 0.6f, -0.3f);
 		o.BWheelRod = GameMainScene.Child(bike, "BWheelRod", -0.3f, -0.4f);
 		o.PhChar = GameMainScene.Child(bike, "Ragdoll", 0, 0.6f);
@@ -125,13 +125,6 @@ public class RideTests : SceneTest
 		rider.AddComponent<RCollisionTester>();
 		root.SetActive(true);
 		return o;
-	}
-
-	static Rigidbody2D Wheel(GameObject bike, float x)
-	{
-		GameObject wheel = GameMainScene.Child(bike, "Wheel", x, -0.5f);
-		wheel.AddComponent<CircleCollider2D>().radius = 0.35f;
-		return wheel.AddComponent<Rigidbody2D>();
 	}
 
 	[Fact]
@@ -178,18 +171,14 @@ public class RideTests : SceneTest
 		near.transform.position = new Vector3(0, 0, -20);
 		near.Target = bike;
 		Input.touches = On("ForwardInput");
-		Input.keysDown = new[] { KeyCode.L };
-		Time.Advance(0.02f);
-		Input.keysDown = new KeyCode[0];
+		PartsTests.Press(KeyCode.L);
 		Time.Advance(4);
 		Assert.Equal(15, far.distance);
 		Assert.InRange(Back(far.transform, bike), 14, 17);
 		Assert.InRange(main.position.x, bike.position.x - 8, bike.position.x);
 		Assert.Equal(5, Vector3.Distance(near.transform.position, bike.position), 1);
 		Assert.Equal(-5, near.transform.position.z, 1);
-		Input.keysDown = new[] { KeyCode.L };
-		Time.Advance(0.02f);
-		Input.keysDown = new KeyCode[0];
+		PartsTests.Press(KeyCode.L);
 		Time.Advance(4);
 		Assert.Equal(6, far.distance);
 		Assert.InRange(Back(far.transform, bike), 5, 8);

@@ -178,7 +178,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -370,7 +369,6 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { Time.Schedule(this, methodName, time, -1, null); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Time.Schedule(this, methodName, time, repeatRate, null); }
-		public void CancelInvoke() { Time.Cancel(this, null); }
 		public void CancelInvoke(string methodName) { Time.Cancel(this, methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Time.Start(this, routine); }

@@ -6,7 +6,7 @@ using System;
 namespace UnityEngine
 {
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+	public enum RigidbodyInterpolation { None, Interpolate }
 
 	public class Rigidbody : Component
 	{
@@ -117,7 +117,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
 
 		public Transform transform { get { return collider ? collider.transform : null; } }
@@ -125,11 +124,8 @@ namespace UnityEngine
 
 	public struct RaycastHit2D
 	{
-		public Vector2 point;
-		public float distance;
 		public Collider2D collider;
 
-		public Transform transform { get { return collider ? collider.transform : null; } }
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 
@@ -138,8 +134,6 @@ namespace UnityEngine
 		public Collision(Collider other) { collider = other; }
 
 		public Collider collider { get; private set; }
-		public Transform transform { get { return collider.transform; } }
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public class Collision2D
@@ -148,7 +142,6 @@ namespace UnityEngine
 
 		public Collider2D collider { get; private set; }
 		public Transform transform { get { return collider.transform; } }
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public static class Physics
@@ -173,7 +166,7 @@ namespace UnityEngine
 				if (Meet(origin, direction, min, max, out d) && d <= best)
 				{
 					best = d;
-					hit = new RaycastHit { collider = c, distance = d, point = origin + direction * d };
+					hit = new RaycastHit { collider = c, point = origin + direction * d };
 				}
 			}
 			return hit.collider != null;
@@ -226,7 +219,7 @@ namespace UnityEngine
 				if (Physics.Meet(origin, dir, min, max, out d) && d <= best)
 				{
 					best = d;
-					hit = new RaycastHit2D { collider = c, distance = d, point = origin + (Vector2)(dir * d) };
+					hit = new RaycastHit2D { collider = c };
 				}
 			}
 			return hit;

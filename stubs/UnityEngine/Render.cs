@@ -10,18 +10,13 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		public Color color = Color.white;
 	}
 
 	public class Renderer : Behaviour
 	{
 		[System.NonSerialized] Material _material;
 
-		public Material material
-		{
-			get { return _material ?? (_material = new Material()); }
-			set { _material = value; }
-		}
+		public Material material { get { return _material ?? (_material = new Material()); } }
 	}
 
 	public class SkinnedMeshRenderer : Renderer { }
@@ -105,5 +100,5 @@ namespace UnityEngine
 		public bool IsName(string name) { return state == name; }
 	}
 
-	public enum TextAnchor { UpperLeft, MiddleCenter }
+	public enum TextAnchor { MiddleCenter }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
-		public static float time { get { return (float)now; } }
 
 		static double now, fixedBehind;
 		static int frameCount;
@@ -79,7 +78,7 @@ namespace UnityEngine
 
 		internal static void Cancel(MonoBehaviour target, string method)
 		{
-			timers.RemoveAll(t => t.target == (object)target && (method == null || t.method == method));
+			timers.RemoveAll(t => t.target == (object)target && t.method == method);
 		}
 
 		static void RunTimers()
@@ -167,12 +166,9 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Space,
 		L,
-		Mouse0,
-		Mouse1,
-		Mouse2
+		Mouse0
 	}
 
 	// Values the host sets hold for the frames to come.

@@ -19,10 +19,7 @@ namespace UnityEngine.UI
 		public Image image { get { return GetComponent<Image>(); } }
 	}
 
-	public class Toggle : Behaviour
-	{
-		public bool isOn;
-	}
+	public class Toggle : Behaviour { }
 
 	public class Scrollbar : Behaviour
 	{
