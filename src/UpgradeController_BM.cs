@@ -147,7 +147,7 @@ public class UpgradeController_BM : MonoBehaviour {
 		}
 		else if(currentSelection == selections[1])
         {
-			bikeUpgradeRef.current_jacketMenu=1;
+			bikeUpgradeRef.current_jacketMenu=numb;
         }
         else if(currentSelection == selections[2])
         {
@@ -155,7 +155,7 @@ public class UpgradeController_BM : MonoBehaviour {
         }
         else if(currentSelection == selections[3])
         {
-            bikeUpgradeRef.current_pantMenu=1;
+            bikeUpgradeRef.current_pantMenu=numb;
         }
 		else if(currentSelection == selections[4])
 		{
@@ -300,11 +300,9 @@ public class UpgradeController_BM : MonoBehaviour {
 	public void BuyItemYes()
 	{
 		BuyAlert.SetActive(false);
-		// Saved under the key of the current category, so the shared lock array is written to
-		// whichever key that is.
 		itemsLocksStatus[currentItemSelectedIndex-1]=0;
 	
-		PlayerPrefManager.setIntArrayVal (getCurrentCategoryKey(), itemsLocksStatus);
+		PlayerPrefManager.setIntArrayVal (PlayerPrefManager.bikesUnlocked, itemsLocksStatus);
 
 		Debug.Log("  aft Val"+itemsLocksStatus[currentItemSelectedIndex-1]);
 		checkLokStatsAndShowPrices(currentItemSelectedIndex);
@@ -403,7 +401,7 @@ public class UpgradeController_BM : MonoBehaviour {
 	{
 		BuyAlert.SetActive(false);
 		itemsLocksStatus[1]=0;
-		PlayerPrefManager.setIntArrayVal (getCurrentCategoryKey(), itemsLocksStatus);
+		PlayerPrefManager.setIntArrayVal (PlayerPrefManager.bikesUnlocked, itemsLocksStatus);
 
 		Debug.Log("  aft Val"+itemsLocksStatus[1]);
 	

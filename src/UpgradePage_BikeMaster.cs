@@ -78,13 +78,12 @@ public class UpgradePage_BikeMaster : MonoBehaviour
 	}		
 		
 	/// <summary>
-	/// Returns true only if none of the first Length-1 entries is nonzero; the last entry is never
-	/// checked. An empty or one-element array returns true.
+	/// Returns true only if no entry is nonzero. An empty array returns true.
 	/// </summary>
 	bool CheckBikeUnlocks()
     {
 		bool key = true;
-		for(int i = 1; i < UpgradeController_BM.itemsLocksStatus.Length;i++)
+		for(int i = 1; i <= UpgradeController_BM.itemsLocksStatus.Length;i++)
 		{
 			if(UpgradeController_BM.itemsLocksStatus[i-1] == 0)
 			{
@@ -120,8 +119,8 @@ public class UpgradePage_BikeMaster : MonoBehaviour
 	public void HideUnlockBtn()
 	{
 		// A missing key reads as an empty string, so bikes are only force-unlocked after
-		// UnlockBikes has stored "true".
-		if(PlayerPrefs.GetString(PlayerPrefManager.AllbikesDone) == "true")
+		// UnlockBikes has stored "true", and only while some bike is still locked.
+		if(PlayerPrefs.GetString(PlayerPrefManager.AllbikesDone) == "true" && !CheckBikeUnlocks())
 		{
 			UnlockBikes();
 		}

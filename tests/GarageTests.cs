@@ -156,9 +156,22 @@ public class GarageTests : SceneTest
 	}
 
 	[Fact]
-	public void SecondBikeThenSharePopAfterOneSecond()
+	public void ChosenJerseyAndPantsDressGarageRider()
 	{
 		OpenGarage();
+		ctrl.SelectCategory("Jersey");
+		ctrl.chooseItem(4);
+		ctrl.SelectCategory("Pants");
+		ctrl.chooseItem(3);
+		Texture h = garage.helmets[0], j = garage.jackets[3], p = garage.pants[2];
+		Assert.Equal(new[] { h, h, j, j, p, p }, System.Array.ConvertAll(garage.rider.GetComponentsInChildren<SkinnedMeshRenderer>(), m => m.material.mainTexture));
+	}
+
+	[Fact]
+	public void SecondBikeThenSharePopAfterOneSecondAndStaysOwned()
+	{
+		OpenGarage();
+		Time.Advance(1f);
 		Walk(1);
 		ctrl.buy2ndBike();
 		Time.Advance(0.9f);
@@ -167,17 +180,29 @@ public class GarageTests : SceneTest
 		Assert.True(ctrl.coinshare_pop.activeSelf);
 		page.GotoLevel();
 		Assert.True(levels.activeSelf);
+		ClearScene();
+		OpenGarage();
+		Walk(1);
+		Assert.Equal("PLAY", ctrl.itemPriceTxt2.text);
 	}
 
 	[Fact]
-	public void UnlockAllHidesButtonAndChallengeLoadsGame()
+	public void UnlockAllHidesButtonForGoodAndChallengeLoadsGame()
 	{
+		int[] owned = new int[15];
+		owned[14] = 1;
+		PlayerPrefManager.setIntArrayVal(PlayerPrefManager.bikesUnlocked, owned);
 		OpenGarage();
 		Time.Advance(1f);
 		Assert.True(page.objectsType2[2].activeSelf);
 		page.UnlockBikes();
 		Assert.False(page.objectsType2[2].activeSelf);
 		Assert.All(Locks(), v => Assert.Equal(0, v));
+		ClearScene();
+		OpenGarage();
+		Time.Advance(1f);
+		Assert.True(page.gameObject.activeSelf);
+		Assert.False(page.objectsType2[2].activeSelf);
 		page.GotoLvlFromWC();
 		Assert.Equal("Game_Main", Application.loadedLevelName);
 		Assert.True(page.Loading.activeSelf);

@@ -8,8 +8,7 @@ public abstract class SceneTest
 {
 	protected SceneTest()
 	{
-		foreach (GameObject go in Resources.FindObjectsOfTypeAll<GameObject>())
-			Object.Destroy(go);
+		ClearScene();
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;
 		Input.touches = new Touch[0];
@@ -26,6 +25,13 @@ public abstract class SceneTest
 		RBike.Totalstunts = 0;
 		Editortarget.ispaused = false;
 		Application.LoadLevel("Game_Main");
+	}
+
+	// Ends the scene, as loading another one does; PlayerPrefs and statics stay.
+	protected static void ClearScene()
+	{
+		foreach (GameObject go in Resources.FindObjectsOfTypeAll<GameObject>())
+			Object.Destroy(go);
 	}
 
 	// Builds Game_Main as the example does and runs it through the countdown.
