@@ -208,9 +208,9 @@ public static class GameMainScene
 		BikeUpgrade upgrade = Child(scene, "BikeUpgrade").AddComponent<BikeUpgrade>();
 		upgrade.StartText = Label(pages, "StartText");
 		upgrade.Bikepositions = new[] { Child(scene, "BikePosition1", 0, 0) };
-		upgrade.helmets = Many<Texture>(10, "Helmet");
-		upgrade.jackets = Many<Texture>(10, "Jacket");
-		upgrade.pants = Many<Texture>(10, "Pant");
+		upgrade.helmets = Many<Texture>(15, "Helmet");
+		upgrade.jackets = Many<Texture>(15, "Jacket");
+		upgrade.pants = Many<Texture>(15, "Pant");
 
 		var cam = Child(scene, "Main Camera", 0, 3);
 		cam.tag = "MainCamera";

@@ -94,23 +94,18 @@ public class BikeUpgrade : MonoBehaviour
 		 
 			 
 
-		// One index picks the helmet, jacket and pants, so it must be in range for all three
-		// texture arrays.
-		int tempIndex=Upgradepage.Bikeindexvalue; 
+		// The helmet, jacket and pants chosen in the garage, 1-based like current_bike.
 
 		 
-		current_pant=tempIndex;
-		current_jacket=tempIndex;
-		current_helmet=tempIndex;
 		 
 		RBike bike = Bike.GetComponent<RBike> ();
 		 
-		bike.SetHelmetTexture (helmets[current_helmet]);
+		bike.SetHelmetTexture (helmets[current_helmet - 1]);
 
-		bike.SetCharJacketTexture (jackets[current_jacket]);
+		bike.SetCharJacketTexture (jackets[current_jacket - 1]);
 
 		 
-		bike.SetCharPantTexture (pants [current_pant]);
+		bike.SetCharPantTexture (pants [current_pant - 1]);
 		RBike.obj=bike;
 
   

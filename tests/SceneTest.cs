@@ -16,6 +16,7 @@ public abstract class SceneTest
 		Input.mousePosition = Vector3.zero;
 		Missionselectionpage.Levelselectedbyuser = 1;
 		BikeUpgrade.current_bike = 1;
+		BikeUpgrade.current_helmet = BikeUpgrade.current_jacket = BikeUpgrade.current_pant = 1;
 		BikeUpgrade.IsGamePaused = false;
 		GameController.savepoint = Vector3.one;
 		GameController.isLevelCompleted = false;

@@ -5,14 +5,18 @@ using Xunit;
 public class StartTests : SceneTest
 {
 	[Fact]
-	public void LevelStartsWithChosenBikeAfterCountdown()
+	public void LevelStartsWithChosenBikeAndOutfitAfterCountdown()
 	{
 		Missionselectionpage.Levelselectedbyuser = 1;
-		BikeUpgrade.current_bike = 3;
+		BikeUpgrade.current_bike = 2;
+		BikeUpgrade.current_helmet = 3;
+		BikeUpgrade.current_jacket = 2;
+		BikeUpgrade.current_pant = 4;
 		GameMainScene.Build();
 		Text startText = GameObject.Find("StartText").GetComponent<Text>();
-		Assert.Equal("Bike_3(Clone)", RBike.obj.name);
-		Assert.Equal("Helmet3", RBike.obj.anim_helmet.material.mainTexture.name);
+		Assert.Equal("Bike_2(Clone)", RBike.obj.name);
+		RBike r = RBike.obj;
+		Assert.Equal(new[] { "Helmet3", "Helmet3", "Jacket2", "Jacket2", "Pant4", "Pant4" }, System.Array.ConvertAll(new[] { r.anim_helmet, r.ragdoll_helmet, r.anim_jacket, r.ragdoll_jacket, r.anim_pant, r.ragdoll_pant }, m => m.material.mainTexture.name));
 		Time.Advance(1.1f);
 		Assert.Equal("1", startText.text);
 		Assert.True(BikeUpgrade.IsGamePaused);
