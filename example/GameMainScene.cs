@@ -207,7 +207,7 @@ public static class GameMainScene
 
 		BikeUpgrade upgrade = Child(scene, "BikeUpgrade").AddComponent<BikeUpgrade>();
 		upgrade.StartText = Label(pages, "StartText");
-		upgrade.Bikepositions = new[] { Child(scene, "BikePosition1", 0, 0) };
+		upgrade.Bikepositions = new[] { Child(scene, "BikePosition1", 0, 0), Child(scene, "BikePosition2", 10, 0) };
 		upgrade.helmets = Many<Texture>(15, "Helmet");
 		upgrade.jackets = Many<Texture>(15, "Jacket");
 		upgrade.pants = Many<Texture>(15, "Pant");

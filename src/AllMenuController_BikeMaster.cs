@@ -23,5 +23,6 @@ public class AllMenuController_BikeMaster : MonoBehaviour
 		{
 			menuScriptRef.Open(0f);
 		}
+		startwithPage = 0;
 	}
 }

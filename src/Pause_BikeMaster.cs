@@ -30,13 +30,13 @@ public class Pause_BikeMaster : MonoBehaviour {
 
 	public void Replay(){
 		Close ();
-		GameController.savepoint = Vector3.zero;
+		GameController.savepoint = Vector3.one;
 		GameController.Instance.ShowLevelFialPage ();
 	}
 
 	public void goHome(){
 		Close ();
-		GameController.savepoint = Vector3.zero;
+		GameController.savepoint = Vector3.one;
 		GameController.Instance.ShowLevelFialPage ();
 	}
 }

@@ -51,10 +51,9 @@ public class MenuTests : SceneTest
 	}
 
 	// The Menu scene as the editor holds it.
-	void Build(int startPage)
+	void Build()
 	{
 		Application.LoadLevel("Menu");
-		AllMenuController_BikeMaster.startwithPage = startPage;
 		var root = Off(null, "Menu");
 		Resources.Register("Createlvlgroup", Add<prevCreated>(null, "Createlvlgroup").gameObject);
 		Resources.Register("Downloadlevelsicon", Add<prevDonloaded>(null, "Downloadlevelsicon").gameObject);
@@ -122,17 +121,36 @@ public class MenuTests : SceneTest
 	[InlineData(2)]
 	public void MenuOpensStartPage(int page)
 	{
-		Build(page);
+		AllMenuController_BikeMaster.startwithPage = page;
+		Build();
 		Assert.Equal(page == 0, start.menuScriptRef.gameObject.activeSelf);
 		Assert.Equal(page == 1, start.lvlSelctionScript.gameObject.activeSelf);
 		Assert.Equal(page == 2, pop.activeSelf);
 	}
 
 	[Fact]
+	public void NextLevelOpensLevelSelectionOnceThenHomeOpensMenu()
+	{
+		GameMainScene.Build();
+		Page<LevelComplte_BikeMaster>().NextLevel();
+		ClearScene();
+		Build();
+		Assert.True(start.lvlSelctionScript.gameObject.activeSelf);
+		ClearScene();
+		GameMainScene.Build();
+		Page<LevelComplte_BikeMaster>().GoHome();
+		ClearScene();
+		Build();
+		Assert.True(start.menuScriptRef.gameObject.activeSelf);
+		Assert.False(start.lvlSelctionScript.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void UserLevelsTweenInAndRoute()
 	{
 		Menu_BikeMaster.IsMultiPlayer = true;
-		Build(2);
+		AllMenuController_BikeMaster.startwithPage = 2;
+		Build();
 		Assert.False(Menu_BikeMaster.IsMultiPlayer);
 		Assert.True(parts[0].transform.position.y > 900);
 		Assert.Equal(Vector3.zero, parts[1].transform.localScale);
@@ -151,7 +169,8 @@ public class MenuTests : SceneTest
 	{
 		PlayerPrefs.SetString("createulevels", "ab_lvl01_x_lvl02");
 		PlayerPrefs.SetString("ulevels", "d1_d2");
-		Build(2);
+		AllMenuController_BikeMaster.startwithPage = 2;
+		Build();
 		levels.OpenCreatedLvlPop();
 		Assert.True(levels.createPop1.activeSelf);
 		Assert.Equal("tile2=lvl01 tile4=lvl02 ", Tiles(created));
@@ -165,7 +184,7 @@ public class MenuTests : SceneTest
 	{
 		PlayerPrefs.SetString("ulevels", "d1");
 		PlayerPrefs.SetString("createulevels", "lvl01");
-		Build(0);
+		Build();
 		Click("uselvlpopupclose");
 		Assert.False(menu.userlvlGroup.activeSelf);
 		Assert.True(menu.menuGroup.activeSelf);
@@ -184,7 +203,7 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void PagingButtonsSwapTabGroups()
 	{
-		Build(0);
+		Build();
 		Transform group1 = GameObject.Find("Group1").transform, group2 = GameObject.Find("Group2").transform;
 		Click("nextDownTabs");
 		Time.Advance(1f);
@@ -199,7 +218,7 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void TabBuildsHundredLevelsThenRests()
 	{
-		Build(0);
+		Build();
 		Click("downTab4");
 		Transform t = board.transform;
 		Assert.Equal(100, t.childCount);

@@ -3,11 +3,6 @@ using Xunit;
 
 public class PageTests : SceneTest
 {
-	static T Page<T>() where T : Object
-	{
-		return Resources.FindObjectsOfTypeAll<T>()[0];
-	}
-
 	static bool Loading()
 	{
 		return loading.Instance.loadingScreen.activeSelf;
@@ -36,6 +31,20 @@ public class PageTests : SceneTest
 		Assert.True(sound.bikeSource.isPlaying);
 		Time.Advance(0.1f);
 		Assert.True(RBike.obj.transform.position.x > x);
+	}
+
+	[Fact]
+	public void PauseReplayLeavesNoSavepointForNextLevel()
+	{
+		StartLevel();
+		Page<Pause_BikeMaster>().Open();
+		Page<Pause_BikeMaster>().Replay();
+		Assert.True(GameController.Instance.levelFailScriptRef.gameObject.activeSelf);
+		ClearScene();
+		Missionselectionpage.Levelselectedbyuser = 2;
+		GameMainScene.Build();
+		Time.Advance(0.02f);
+		Assert.Equal(new Vector3(10, 0, 0), RBike.obj.transform.position);
 	}
 
 	[Fact]

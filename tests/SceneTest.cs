@@ -35,6 +35,11 @@ public abstract class SceneTest
 			Object.Destroy(go);
 	}
 
+	protected static T Page<T>() where T : Object
+	{
+		return Resources.FindObjectsOfTypeAll<T>()[0];
+	}
+
 	// Builds Game_Main as the example does and runs it through the countdown.
 	protected static void StartLevel()
 	{
