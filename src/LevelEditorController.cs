@@ -131,12 +131,6 @@ public class LevelEditorController : MonoBehaviour {
 			SliderControlVertical.levelboardopened = false;
 		}
 		
-		TotalScore = PlayerPrefManager.getIntVal (PlayerPrefManager.totalScore, 0);
-		
-		TotalScore = TotalScore + LvlScore;
-		
-		PlayerPrefManager.setIntVal (PlayerPrefManager.totalScore,TotalScore);
-		
 		
 		if(SoundManager.obj) {
 			SoundManager.obj.StopBgM();
@@ -161,6 +155,12 @@ public class LevelEditorController : MonoBehaviour {
 		{
 			DisplaySummary();
 		}
+		
+		TotalScore = PlayerPrefManager.getIntVal (PlayerPrefManager.totalScore, 0);
+		
+		TotalScore = TotalScore + LvlScore;
+		
+		PlayerPrefManager.setIntVal (PlayerPrefManager.totalScore,TotalScore);
 		
 		Invoke ("RunActionsLC", 1f);
 		

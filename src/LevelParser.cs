@@ -51,10 +51,12 @@ public class LevelParser : MonoBehaviour
 		AddToList("iplayedtheselevels", name);
 	}
 
-	// Lists are '_'-separated.
+	// Lists are '_'-separated; a name already listed is not added again.
 	void AddToList(string key, string name)
 	{
 		string list = PlayerPrefs.GetString(key, string.Empty);
+		if (System.Array.IndexOf(list.Split('_'), name) >= 0)
+			return;
 		PlayerPrefs.SetString(key, list == string.Empty ? name : list + "_" + name);
 	}
 }

@@ -85,6 +85,9 @@ public class EditorTests : SceneTest
 		tile = Tile();
 		tile.TimeMsg(new LVO { levelname = code, uname = "Rider", played = 8 });
 		Assert.True(tile.tick.activeSelf);
+		tile.LoadThisLevel();
+		Assert.Equal(code, PlayerPrefs.GetString("ulevels"));
+		Assert.Equal(code, PlayerPrefs.GetString("iplayedtheselevels"));
 	}
 
 	[Fact]
@@ -123,7 +126,7 @@ public class EditorTests : SceneTest
 	}
 
 	[Fact]
-	public void UserLevelCompletionAdvancesProgressOnceAndCelebrates()
+	public void UserLevelCompletionSavesShownTotalAdvancesProgressOnceAndCelebrates()
 	{
 		Scene("LEVEL_USERS");
 		PlayerPrefManager.setIntVal(PlayerPrefManager.Editor_levelsplayed, 3);
@@ -137,6 +140,7 @@ public class EditorTests : SceneTest
 		Assert.InRange(score, 100, 499);
 		Assert.Equal("FLips :    0", editor.summaryTxts[1].text);
 		Assert.Equal("Total Score :   " + (1000 + score), editor.summaryTxts[2].text);
+		Assert.Equal(1000 + score, PlayerPrefManager.getIntVal(PlayerPrefManager.totalScore, 0));
 		Assert.Equal(new Vector3(7, 5, 0), GameObject.Find("Burst(Clone)").transform.position);
 		Assert.Equal(new Vector3(7, 2, 0), GameObject.Find("End0(Clone)").transform.position);
 		Assert.Null(GameObject.Find("End1(Clone)"));
