@@ -15,6 +15,12 @@ public class Menu_Vallavex : MonoBehaviour
 		mee = this;
 	}
 
+	// The user-level menu takes clicks while its group shows at the start.
+	void Start()
+	{
+		InUserlvlActive = userlvlGroup.activeSelf;
+	}
+
 	public static void userlvlDown()
 	{
 		mee.userlvlGroup.SetActive(false);

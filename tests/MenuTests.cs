@@ -51,7 +51,7 @@ public class MenuTests : SceneTest
 	}
 
 	// The Menu scene as the editor holds it.
-	void Build()
+	void Build(bool userLevelsShown = true)
 	{
 		Application.LoadLevel("Menu");
 		var root = Off(null, "Menu");
@@ -76,6 +76,7 @@ public class MenuTests : SceneTest
 		levels.scroll2 = Add<Scrollbar>(pop, "Scroll2");
 		menu = Add<Menu_Vallavex>(root, "MenuVallavex");
 		menu.userlvlGroup = Child(root, "UserLevelGroup");
+		menu.userlvlGroup.SetActive(userLevelsShown);
 		menu.menuGroup = Off(root, "MenuGroup");
 		menu.downloadGroup = Off(root, "DownloadGroup");
 		menu.createGroup = Off(root, "CreateGroup");
@@ -94,7 +95,6 @@ public class MenuTests : SceneTest
 		buttons.AddComponent<UserlvlBtns>();
 		root.SetActive(true);
 		Time.Advance(0.02f);
-		Menu_Vallavex.InUserlvlActive = true;
 	}
 
 	static string Tiles(GameObject holder)
@@ -180,21 +180,27 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
-	public void ButtonsCloseOrOpenListsWhileActive()
+	public void ButtonsCloseOrOpenListsWhileUserLevelsShow()
 	{
 		PlayerPrefs.SetString("ulevels", "d1");
 		PlayerPrefs.SetString("createulevels", "lvl01");
+		Build(false);
+		Click("Download");
+		Assert.False(menu.downloadGroup.activeSelf);
+		ClearScene();
 		Build();
 		Click("uselvlpopupclose");
 		Assert.False(menu.userlvlGroup.activeSelf);
 		Assert.True(menu.menuGroup.activeSelf);
 		Click("Download");
 		Assert.False(menu.downloadGroup.activeSelf);
-		Menu_Vallavex.InUserlvlActive = true;
+		ClearScene();
+		Build();
 		Click("Download");
 		Assert.True(menu.downloadGroup.activeSelf);
 		Assert.Equal("tile1=d1 ", Tiles(downloaded));
-		Menu_Vallavex.InUserlvlActive = true;
+		ClearScene();
+		Build();
 		Click("create");
 		Assert.True(menu.createGroup.activeSelf);
 		Assert.Equal("tile1=lvl01 ", Tiles(created));
