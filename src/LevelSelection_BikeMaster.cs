@@ -6,7 +6,6 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 	public static int SelectedLevel
 	{
 		get { return Missionselectionpage.Levelselectedbyuser; }
-		set { Missionselectionpage.Levelselectedbyuser = value; }
 	}
 
 	public void Open()

@@ -24,8 +24,11 @@ public class SoundManager : MonoBehaviour
 		obj = this;
 	}
 
+	// Sounds other than the music stay silent while muted.
 	void PlayClip(AudioSource source, AudioClip clip, float delay, bool loop)
 	{
+		if (ismutesound && source != musicSource)
+			return;
 		source.clip = clip;
 		source.loop = loop;
 		source.PlayDelayed(delay);
@@ -55,36 +58,26 @@ public class SoundManager : MonoBehaviour
 
 	public void playBikeSound(int index, float delay, bool loop)
 	{
-		if (ismutesound)
-			return;
 		PlayClip(bikeSource, bikeClips[index], delay, loop);
 	}
 
 	public void playBikeGroundSound(int index, float delay, bool loop)
 	{
-		if (ismutesound)
-			return;
 		PlayClip(groundSource, groundClips[index], delay, loop);
 	}
 
 	public void PlaySource1Clip(int index, float delay = 0)
 	{
-		if (ismutesound)
-			return;
 		PlayClip(source1, source1Clips[index], delay, false);
 	}
 
 	public void PlaySource2Clip(int index, float delay)
 	{
-		if (ismutesound)
-			return;
 		PlayClip(source2, source2Clips[index], delay, false);
 	}
 
 	public void PlaySource3Clip(int index, float delay, string label)
 	{
-		if (ismutesound)
-			return;
 		PlayClip(source3, source3Clips[index], delay, false);
 	}
 }
