@@ -34,9 +34,9 @@ public class enablerigids : MonoBehaviour {
             // Each effect copy is destroyed after one second.
             Destroy(blasteffects, 1.0f);
 
-            // AddComponent runs on every call, so a second blast on a child that already has a
-            // Rigidbody returns null and the mass assignment fails.
-            Rigidbody aaa= child.gameObject.AddComponent<Rigidbody>();
+            // A child keeps the Rigidbody an earlier blast gave it.
+            Rigidbody aaa= child.gameObject.GetComponent<Rigidbody>();
+            if (aaa == null) aaa = child.gameObject.AddComponent<Rigidbody>();
             aaa.mass = .1f;
             aaa.interpolation = RigidbodyInterpolation.Interpolate;
             child.gameObject.GetComponent<Collider>().enabled = true;

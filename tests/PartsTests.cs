@@ -50,6 +50,10 @@ public class PartsTests : SceneTest
 		Time.Advance(0.1f);
 		Assert.Equal(2, wall.GetComponentsInChildren<Rigidbody>().Length);
 		Assert.All(wall.GetComponentsInChildren<BoxCollider>(), c => Assert.True(c.enabled));
+		Vector3 pushed = wall.GetComponentsInChildren<Rigidbody>()[1].velocity;
+		Press(KeyCode.Space);
+		Time.Advance(1);
+		Assert.Equal(pushed * 2, wall.GetComponentsInChildren<Rigidbody>()[1].velocity);
 	}
 
 	[Fact]

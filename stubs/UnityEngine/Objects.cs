@@ -237,6 +237,8 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component, new()
 		{
+			// A second Rigidbody is refused, as Unity does.
+			if (typeof(T) == typeof(Rigidbody) && GetComponent<T>() != null) return null;
 			T c = new T();
 			Attach(c);
 			Behaviour b = c as Behaviour;
