@@ -159,6 +159,8 @@ public class RBikeOpponent : MonoBehaviour
 		
 		// Flag cleared only after the move, so calls made during the wait are still dropped.
 		isRegenerating = false;
+		// Forces move the bike again after the crash froze it.
+		body.isKinematic = false;
 		
 		Ai_control_front = false;
 		Ai_control_back = false;
@@ -253,7 +255,7 @@ public class RBikeOpponent : MonoBehaviour
 		Ai_control_front = Ai_control_back = Ai_control_leftlean = Ai_control_rightlean = false;
 		_vertical = _horizontal = 0 ;
 		
-		Instance.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
+		GetComponent<Rigidbody2D>().isKinematic = true;
 		if (Menu_BikeMaster.IsMultiPlayer)
 		{
 			if(!isRegenerating)

@@ -154,8 +154,10 @@ public class RideTests : SceneTest
 		rider.SendMessage("OnCollisionEnter2D", crash);
 		Time.Advance(0.1f);
 		Assert.Equal(new Vector3(-20, 0, 0), ai.transform.position);
-		Time.Advance(0.3f);
+		Time.Advance(0.2f);
 		Assert.Equal(new Vector3(-30, 3, 0), ai.transform.position);
+		Time.Advance(0.5f);
+		Assert.True(ai.transform.position.x > -28);
 		Assert.Equal(0, RBike.obj.holded);
 		Menu_BikeMaster.IsMultiPlayer = false;
 	}
