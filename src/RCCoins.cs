@@ -38,8 +38,7 @@ public class RCCoins : MonoBehaviour
 
 	
 	/// <summary>
-	/// Time since the saved claim. It returns a zero span when nothing is saved, which the callers
-	/// read as a first claim.
+	/// Time since the saved claim. It returns a zero span when nothing is saved.
 	/// </summary>
 	public static System.TimeSpan GetFromLastTimer()
 	{
@@ -75,8 +74,8 @@ public class RCCoins : MonoBehaviour
 			return coins;
 		
 		
-		// An all-zero span means no claim was stored yet, so the day-one reward applies.
-		if(time.Minutes == 0 && time.Seconds == 0 && time.Hours == 0 && time.Days == 0)
+		// No claim stored yet, so the day-one reward applies.
+		if(!PlayerPrefs.HasKey(keyy))
 		{	
 			
 			coins= daycoins[0];
@@ -107,7 +106,7 @@ public class RCCoins : MonoBehaviour
 			return coins;
 		
 		
-		if(time.Minutes == 0 && time.Seconds == 0 && time.Hours == 0 && time.Days == 0)
+		if(!PlayerPrefs.HasKey(keyy))
 		{	
 			PlayerPrefs.SetInt("BikeDay", 0);
 			coins= daycoins[0];

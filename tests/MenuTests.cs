@@ -18,7 +18,6 @@ public class MenuTests : SceneTest
 	{
 		Assert.Equal(1000, RCCoins.AddDailyCoins());
 		Assert.Equal(1, PlayerPrefs.GetInt("BikeDay"));
-		PlayerPrefs.SetString("RCcoins", DateTime.Now.AddHours(-5).ToString());
 		Assert.Equal(0, RCCoins.AddDailyCoins());
 		PlayerPrefs.SetString("RCcoins", DateTime.Now.AddDays(-1).ToString());
 		Assert.Equal(2000, RCCoins.AddDailyCoins());
