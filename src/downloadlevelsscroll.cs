@@ -30,9 +30,8 @@ public class downloadlevelsscroll : MonoBehaviour
     {
       
 
-      // An unset key gives an empty string, which splits into one empty entry, so one tile is
-      // still made.
-      string[] aaaa = PlayerPrefs.GetString("ulevels").Split('_');
+      // Empty entries, as from an unset key, make no tile.
+      string[] aaaa = PlayerPrefs.GetString("ulevels").Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries);
         print("user player pref==" + PlayerPrefs.GetString("ulevels"));
 
         for (int i=0; i< aaaa.Length; i++)

@@ -166,6 +166,11 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void ListsBuildTilePerStoredName()
 	{
+		AllMenuController_BikeMaster.startwithPage = 2;
+		Build();
+		levels.OpenDownloadedLevels();
+		Assert.Equal("", Tiles(downloaded));
+		ClearScene();
 		PlayerPrefs.SetString("createulevels", "ab_lvl01_x_lvl02");
 		PlayerPrefs.SetString("ulevels", "d1_d2");
 		AllMenuController_BikeMaster.startwithPage = 2;
