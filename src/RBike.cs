@@ -558,7 +558,7 @@ public class RBike : MonoBehaviour {
 	}
 	public IEnumerator Addangularforce()
 	{
-		// Sets timeScale to 0; the WaitForSeconds calls below then wait on scaled time.
+		// Sets timeScale to 0, waits in real time and restores normal speed at the end.
 		Time.timeScale = 0;
 		for (int i=0; i<100; i++) {
 			if(rayHit_back.collider != null)
@@ -566,9 +566,10 @@ public class RBike : MonoBehaviour {
 				body.AddForce(this.transform.up*12000);
 				body.AddForce( BikeDirection*2000);
 			}
-			yield return new WaitForSeconds(0.01f);
+			yield return new WaitForSecondsRealtime(0.01f);
 		
 		}
+		Time.timeScale = 1;
 	}
 
 	void JoyStickFunction(){

@@ -556,10 +556,10 @@ public class RBikeOpponent : MonoBehaviour
 					// pushing forward	
 					body.AddForce(BikeDirection*2000);
 				}
-				yield return new WaitForSeconds(0.01f);
+				yield return new WaitForSecondsRealtime(0.01f);
 				i++;
 			}	
-			
+			Time.timeScale = 1;
 	}
 	
 	

@@ -523,6 +523,18 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
+	// Waits unscaled time: the loop steps it once a frame as a nested routine.
+	public sealed class WaitForSecondsRealtime : IEnumerator
+	{
+		readonly float until;
+
+		public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
+
+		public object Current { get { return null; } }
+		public bool MoveNext() { return Time.realtimeSinceStartup < until - 1e-6f; }
+		public void Reset() { }
+	}
+
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
 

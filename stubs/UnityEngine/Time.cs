@@ -12,6 +12,7 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
+		public static float realtimeSinceStartup { get; private set; }
 
 		static double now, fixedBehind;
 		static int frameCount;
@@ -34,6 +35,7 @@ namespace UnityEngine
 			for (int n = (int)Math.Round(seconds / frame); n > 0; n--)
 			{
 				frameCount++;
+				realtimeSinceStartup += frame;
 				float dt = frame * timeScale;
 				now += dt;
 				deltaTime = dt;
