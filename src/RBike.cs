@@ -207,8 +207,8 @@ public class RBike : MonoBehaviour {
 		if (this.transform.tag == "Opponent") {
 			return;
 		}
-		ConvertBodyTo3D ();
 		ConvertAnimToPhyChar ();
+		ConvertBodyTo3D ();
 
 		if (Menu_BikeMaster.IsMultiPlayer) {
 			return;
@@ -218,8 +218,8 @@ public class RBike : MonoBehaviour {
 	public void Spike()
 	{
 		Debug.LogError ("Explod---");
-		ConvertBodyTo3D ();
 		ConvertAnimToPhyChar ();
+		ConvertBodyTo3D ();
 		bike3d_col.GetComponent<Rigidbody> ().AddForce (500,500,0);
 		PhChar.transform.FindChild ("Hips001").GetComponent<Rigidbody> ().AddForce (-500, 6000,0);
 	}
@@ -399,7 +399,7 @@ public class RBike : MonoBehaviour {
 				// and score full turns.
 				if(Rotationvalue!=80)
 			{
-				maxvalue = Mathf.Clamp(Mathf.Abs(maxvalue),0,100);
+				maxvalue = Mathf.Clamp(Mathf.Abs(maxvalue - minvalue),0,100);
 				Spineobj.GetComponent<Rigidbody>().AddForce(Spineobj.transform.forward * Spineobj.GetComponent<Rigidbody>().mass * Mathf.Abs(maxvalue) * -0.35f, ForceMode.Impulse);
 				maxvalue = minvalue = 0;
 					_Soundmanagersource.playBikeGroundSound(1,0,false);
@@ -545,6 +545,7 @@ public class RBike : MonoBehaviour {
 	/// </summary>
 	IEnumerator AddBForce()
 	{
+		Isbooster = true;
 		for (int i=0; i<200; i++) {
 			if(rayHit_back.collider != null)
 			{

@@ -528,6 +528,7 @@ public class RBikeOpponent : MonoBehaviour
 	/// </summary>
 	IEnumerator AddBForce()
 	{
+			Isbooster = true;
 			int i =0;
 			while(i<200)
 			{

@@ -19,9 +19,8 @@ public class UserLevel_BM : MonoBehaviour
 		levelNameString = voo.levelname;
 		Name.text = voo.uname;
 		totalPlays.text = "Plays   "+voo.played;
-		// Substring match on the stored played list, so a level name contained in another stored
-		// name also shows the tick.
-		if(PlayerPrefs.GetString("iplayedtheselevels", string.Empty).Contains(voo.levelname))
+		// Whole-name match on the '_'-separated played list.
+		if(System.Array.IndexOf(PlayerPrefs.GetString("iplayedtheselevels", string.Empty).Split('_'), voo.levelname) >= 0)
 		{
 			// The tick is only ever switched on here, so a reused tile keeps an earlier tick.
 			tick.SetActive(true);

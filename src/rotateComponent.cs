@@ -9,16 +9,15 @@ public class rotateComponent : MonoBehaviour {
 
     void Start()
     {
-        // Scaled by the first frame's deltaTime only, so the per-frame rotation is fixed
-        // afterwards and depends on frame rate.
-        xx = xx * speed * Time.deltaTime;
-        yy = yy * speed * Time.deltaTime;
-        zz = zz * speed * Time.deltaTime;
+        // Degrees per second; Update scales them by each frame's deltaTime.
+        xx = xx * speed;
+        yy = yy * speed;
+        zz = zz * speed;
 
     }
 
     // Update is called once per frame
     void Update () {
-        transform.Rotate(xx,yy,zz);
+        transform.Rotate(xx * Time.deltaTime, yy * Time.deltaTime, zz * Time.deltaTime);
     }
 }
