@@ -12,7 +12,7 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
-		public static float realtimeSinceStartup { get; private set; }
+		internal static float realtimeSinceStartup { get; private set; }
 
 		static double now, fixedBehind;
 		static int frameCount;
