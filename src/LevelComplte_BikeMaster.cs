@@ -7,7 +7,7 @@ public class LevelComplte_BikeMaster : MonoBehaviour
 	public Text textToShow;
 	public Toggle canShare;
 
-	private float val = 200f;
+	private float slideDistance = 200f;
 	private string[] BadgeNames = { "Good Job!", "Exciting Drive!", "You did it!" };
 
 	static AdManager.RewardVideoCallback afw;

@@ -54,7 +54,7 @@ public class LevelEditorController : MonoBehaviour {
 	
 	private int LvlScore;
 
-	float[] zpos = {3f, 1.5f, 0f, 3f, 1.5f, 0f};
+	float[] xOffsets = {3f, 1.5f, 0f, 3f, 1.5f, 0f};
 	
 	void Start () {
 		
@@ -211,7 +211,7 @@ public class LevelEditorController : MonoBehaviour {
 	{
 		GameObject eff = Instantiate (GameEffectsControler.instance.particleSystems [0]) as GameObject;
 		
-		eff.transform.position = lcEffectsPos - new Vector3(zpos[0], -3, 0);
+		eff.transform.position = lcEffectsPos - new Vector3(xOffsets[0], -3, 0);
 		
 		// Effects go 0.5 s apart at x offsets 3, 1.5 and 0. For a position x of 10 that gives 7,
 		// 8.5 and 10.
@@ -219,7 +219,7 @@ public class LevelEditorController : MonoBehaviour {
 			
 			eff = Instantiate (GameEffectsControler.instance.EndParticleEffects [i]) as GameObject;
 			
-			eff.transform.position = lcEffectsPos -  new Vector3(zpos[i], 0, 0);
+			eff.transform.position = lcEffectsPos -  new Vector3(xOffsets[i], 0, 0);
 			
 			yield return new WaitForSeconds(0.5f);
 		}

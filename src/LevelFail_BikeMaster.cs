@@ -11,7 +11,7 @@ public class LevelFail_BikeMaster : MonoBehaviour
 
 	public Text 					textToShow;
 	
-	private float val = 100f;
+	private float slideDistance = 100f;
 
 	void OnEnable()
 	{

@@ -5,7 +5,7 @@ using UnityEngine;
 /// object.
 /// </summary>
 public class Pause_BikeMaster : MonoBehaviour {
-	private float val = 100;
+	private float slideDistance = 100;
 	void OnEnable(){
 		Time.timeScale = 0;
 	}

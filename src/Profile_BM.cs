@@ -13,7 +13,7 @@ public class Profile_BM : MonoBehaviour {
 	public Image profPic;
 	public Text totalPlays,Wins,Lost,Name;
 
-	private float val=1000;
+	private float slideDistance=1000;
 	public  GameObject detailsObj,fbLogBtn;
 	// Use this for initialization
 
@@ -32,7 +32,7 @@ public class Profile_BM : MonoBehaviour {
 		foreach (GameObject go  in objectsType1) {
 			iTween.Stop(go);
 			// Items drop into place from 1000 units above their resting y.
-			iTween.MoveFrom(go,iTween.Hash("y",go.transform.position.y + val,"time",1.0f,"delay",0.0f));
+			iTween.MoveFrom(go,iTween.Hash("y",go.transform.position.y + slideDistance,"time",1.0f,"delay",0.0f));
 		}
 
 		

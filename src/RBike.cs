@@ -62,7 +62,7 @@ public class RBike : MonoBehaviour {
 	public static int Totalstunts;
 	private float stuntrotatinvalue,stuntrotatinvalueinitialvalue;
 	private float yvalue,diffvalue,minvalue,maxvalue;
-	private int aa;
+	private int hipForce;
 	bool runOnce = true;
 
 	void Start () {
@@ -318,8 +318,8 @@ public class RBike : MonoBehaviour {
 
 		if(_vertical > 0 && _horizontal == 0){
 			CharController.obj.RidePose();
-			aa = 200;
-			Hipp.GetComponent<Rigidbody>().AddForce (new Vector3(-1*aa,300, 0), ForceMode.VelocityChange);
+			hipForce = 200;
+			Hipp.GetComponent<Rigidbody>().AddForce (new Vector3(-1*hipForce,300, 0), ForceMode.VelocityChange);
 
 			if (runOnce) {
 				runOnce = false;
@@ -480,11 +480,11 @@ public class RBike : MonoBehaviour {
 			backwheel.AddTorque (-100*_vertical);
 		}
 		FSuspension.transform.position = frontwheel.transform.position;
-		Vector3 dir3 = backwheel.transform.position - BWheelRod.transform.position;
-		Vector3 angles3 = BWheelRod.transform.eulerAngles;
-		float angle3 = Mathf.Atan2 (dir3.y, dir3.x);
-		angles3.z = angle3 * Mathf.Rad2Deg;
-		BWheelRod.transform.eulerAngles = angles3;
+		Vector3 rodDir = backwheel.transform.position - BWheelRod.transform.position;
+		Vector3 rodAngles = BWheelRod.transform.eulerAngles;
+		float rodAngle = Mathf.Atan2 (rodDir.y, rodDir.x);
+		rodAngles.z = rodAngle * Mathf.Rad2Deg;
+		BWheelRod.transform.eulerAngles = rodAngles;
 
 
 		// Caps forward speed at 17; backward speed is not capped here.

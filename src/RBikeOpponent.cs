@@ -478,11 +478,11 @@ public class RBikeOpponent : MonoBehaviour
 		FSuspension.transform.position = (frontwheel.transform.position);
 		
 		// attach back rod
-		Vector3 dis = backwheel.transform.position - BWheelRod.transform.position;
-		Vector3 newAngle = BWheelRod.transform.eulerAngles;
-		float tem = Mathf.Atan2(dis.y,dis.x);
-		newAngle.z = (tem) * Mathf.Rad2Deg;
-		BWheelRod.transform.eulerAngles = newAngle;
+		Vector3 rodDir = backwheel.transform.position - BWheelRod.transform.position;
+		Vector3 rodAngles = BWheelRod.transform.eulerAngles;
+		float rodAngle = Mathf.Atan2(rodDir.y,rodDir.x);
+		rodAngles.z = rodAngle * Mathf.Rad2Deg;
+		BWheelRod.transform.eulerAngles = rodAngles;
 		
 		if(Speed_txt != null)
 		{

@@ -7,7 +7,7 @@ using System;
 public class RCCoins : MonoBehaviour
 {
 	
-	static string keyy = "RCcoins";
+	static string claimTimeKey = "RCcoins";
 	// ------------ Day bonus --------- //
 	
 	static int[] daycoins = new int[8] {1000,2000,2500,3000,3500,4000,4500,5000} ;
@@ -32,7 +32,7 @@ public class RCCoins : MonoBehaviour
 	{
 		lasttime = System.DateTime.Now;
 		
-		PlayerPrefs.SetString(keyy,lasttime.ToString());
+		PlayerPrefs.SetString(claimTimeKey,lasttime.ToString());
 	}
 	
 
@@ -45,9 +45,9 @@ public class RCCoins : MonoBehaviour
 		string temstr = "n";
 		System.TimeSpan tim;
 		tim = new System.TimeSpan();
-		if(PlayerPrefs.HasKey(keyy))
+		if(PlayerPrefs.HasKey(claimTimeKey))
 		{
-			temstr = PlayerPrefs.GetString(keyy);
+			temstr = PlayerPrefs.GetString(claimTimeKey);
 			// Parsed with the current culture, so it relies on the same culture that StartTimer
 			// used to write it.
 			DateTime temp = System.DateTime.Parse(temstr);
@@ -75,7 +75,7 @@ public class RCCoins : MonoBehaviour
 		
 		
 		// No claim stored yet, so the day-one reward applies.
-		if(!PlayerPrefs.HasKey(keyy))
+		if(!PlayerPrefs.HasKey(claimTimeKey))
 		{	
 			
 			coins= daycoins[0];
@@ -84,9 +84,9 @@ public class RCCoins : MonoBehaviour
 		// Read-only preview of AddDailyCoins that saves nothing.
 		if(time.Days >= 1)
 		{
-			int y = PlayerPrefs.GetInt("BikeDay",0);
+			int day = PlayerPrefs.GetInt("BikeDay",0);
 			
-			coins= daycoins[y];
+			coins= daycoins[day];
 		}
 		
 		return coins;
@@ -106,7 +106,7 @@ public class RCCoins : MonoBehaviour
 			return coins;
 		
 		
-		if(!PlayerPrefs.HasKey(keyy))
+		if(!PlayerPrefs.HasKey(claimTimeKey))
 		{	
 			PlayerPrefs.SetInt("BikeDay", 0);
 			coins= daycoins[0];
@@ -116,10 +116,10 @@ public class RCCoins : MonoBehaviour
 		
 		if(time.Days >= 1)
 		{
-			int y = PlayerPrefs.GetInt("BikeDay",0);
+			int day = PlayerPrefs.GetInt("BikeDay",0);
 			
-			coins= daycoins[y];
-			PlayerPrefs.SetInt("BikeDay" , y+1);
+			coins= daycoins[day];
+			PlayerPrefs.SetInt("BikeDay" , day+1);
 			StartTimer();
 		}
 		

@@ -334,20 +334,20 @@ public class UpgradeController_BM : MonoBehaviour {
 	{
 		storePageRef.Open();
 	}
-	private void UpdateSpecs(int numm,int type)
+	private void UpdateSpecs(int numb,int type)
 	{
-		Debug.Log("Num:="+numm);
-		// numm indexes the value tables directly but names at numm-1, so item 1 gives names1[0];
+		Debug.Log("Num:="+numb);
+		// numb indexes the value tables directly but names at numb-1, so item 1 gives names1[0];
 		// the value tables have 16 entries, enough for indices 0 to 15.
-		specsArray [0].overrideSprite =specsSkins[values[numm]];
-		specsArray [1].overrideSprite =specsSkins[values2[numm]];
-		specsArray [2].overrideSprite =specsSkins[values3[numm]];
+		specsArray [0].overrideSprite =specsSkins[values[numb]];
+		specsArray [1].overrideSprite =specsSkins[values2[numb]];
+		specsArray [2].overrideSprite =specsSkins[values3[numb]];
 		if (type == 1) {
-			_NameTxt.text = names1 [numm - 1];
+			_NameTxt.text = names1 [numb - 1];
 		} 
 		else {
 			
-			_NameTxt.text = names2 [numm - 1];
+			_NameTxt.text = names2 [numb - 1];
 		}
 	}
 
@@ -358,34 +358,34 @@ public class UpgradeController_BM : MonoBehaviour {
 	private  void AddPricesInfo()
 	{
 
-	int counth1=0;
-		priceDetailsList[counth1].price=new int[15];
+	int category=0;
+		priceDetailsList[category].price=new int[15];
 		for (int k1 = 0; k1 < price1.Length; k1++) {
-			priceDetailsList[counth1].price[k1]=price1[k1];
+			priceDetailsList[category].price[k1]=price1[k1];
 		}
 
-	counth1++;
-		priceDetailsList[counth1].price=new int[15];
+	category++;
+		priceDetailsList[category].price=new int[15];
 		for (int k1 = 0; k1 < price2.Length; k1++) {
-			priceDetailsList[counth1].price[k1]=price2[k1];
+			priceDetailsList[category].price[k1]=price2[k1];
 		}
 
-	counth1++;
-		priceDetailsList[counth1].price=new int[15];
+	category++;
+		priceDetailsList[category].price=new int[15];
 		for (int k1 = 0; k1 < price3.Length; k1++) {
-			priceDetailsList[counth1].price[k1]=price3[k1];
+			priceDetailsList[category].price[k1]=price3[k1];
 		}
 
-	counth1++;
-		priceDetailsList[3].price=new int[15];
+	category++;
+		priceDetailsList[category].price=new int[15];
 		for (int k1 = 0; k1 < price4.Length; k1++) {
-			priceDetailsList[3].price[k1]=price4[k1];
+			priceDetailsList[category].price[k1]=price4[k1];
 		}
 
-	counth1++;
-		priceDetailsList[4].price=new int[15];
+	category++;
+		priceDetailsList[category].price=new int[15];
 		for (int k1 = 0; k1 < price5.Length; k1++) {
-			priceDetailsList[4].price[k1]=price5[k1];
+			priceDetailsList[category].price[k1]=price5[k1];
 		}
 
 	}

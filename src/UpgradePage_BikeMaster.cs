@@ -27,7 +27,7 @@ public class UpgradePage_BikeMaster : MonoBehaviour
 	public static UpgradePage_BikeMaster instance;
 
 	public GameObject Loading;
-	private float val=150f;
+	private float slideDistance=150f;
 
 	private Vector3 targPos=Vector3.zero, targRotation=Vector3.zero;
 	/// <summary>
@@ -82,26 +82,21 @@ public class UpgradePage_BikeMaster : MonoBehaviour
 	/// </summary>
 	bool CheckBikeUnlocks()
     {
-		bool key = true;
+		bool allUnlocked = true;
 		for(int i = 1; i <= UpgradeController_BM.itemsLocksStatus.Length;i++)
 		{
 			if(UpgradeController_BM.itemsLocksStatus[i-1] == 0)
 			{
-				if(key)
-				{
-					key = true;
-				}
-				UpgradeController_BM.itemsLocksStatus[i-1] = 0;
 				PlayerPrefManager.setIntArrayVal(PlayerPrefManager.bikesUnlocked, UpgradeController_BM.itemsLocksStatus);
                               
 			}
 			else
 			{
-				key = false;
+				allUnlocked = false;
 			}
 		}
-		Debug.Log("key : "+key);
-		return key;
+		Debug.Log("key : "+allUnlocked);
+		return allUnlocked;
     }
 
 	public void StoreUnlockBikes()
@@ -127,7 +122,7 @@ public class UpgradePage_BikeMaster : MonoBehaviour
 		if(CheckBikeUnlocks())
 		{
 			// Requires objectsType2 to hold at least three elements.
-			objectsType2[2].gameObject.SetActive(false);
+			objectsType2[2].SetActive(false);
 		}
 	}
 		

@@ -21,7 +21,7 @@ public class UserLevels_BM : MonoBehaviour
 	public Scrollbar scroll2;
 	public createlevelsscroll userCreatedLvlsScriptRef;
 
-	float val=1000f;
+	float slideDistance=1000f;
 #endregion vars
 
 	void OnEnable ()
@@ -46,9 +46,9 @@ public class UserLevels_BM : MonoBehaviour
 		foreach(GameObject go in objectsType1)
 		{
 			iTween.Stop(go);
-			// MoveFrom starts each object val units above its position and slides it back into
-			// place.
-			iTween.MoveFrom(go, iTween.Hash("y",go.transform.position.y+val,"time",1f,"delay",0f));
+			// MoveFrom starts each object slideDistance units above its position and slides it back
+			// into place.
+			iTween.MoveFrom(go, iTween.Hash("y",go.transform.position.y+slideDistance,"time",1f,"delay",0f));
 		}
 		
 		// Scaling starts 0.3 s in and staggers by 0.2 s, e.g. the third object starts at 0.7 s.
@@ -64,7 +64,7 @@ public class UserLevels_BM : MonoBehaviour
 		foreach(GameObject go in objectsType3)
 		{
 			iTween.Stop(go);
-			iTween.MoveFrom(go, iTween.Hash("y",go.transform.position.y-val,"time",0.5f,"delay",delay));
+			iTween.MoveFrom(go, iTween.Hash("y",go.transform.position.y-slideDistance,"time",0.5f,"delay",delay));
 			delay+=0.3f;
 		}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class UserlvlBtns : MonoBehaviour {
-    private bool _boolean;
+    private bool clicksLocked;
     /// <summary>
     /// Starting level number per tab: tab n shows levels from 100*(n-1)+1.
     /// </summary>
@@ -70,7 +70,7 @@ public class UserlvlBtns : MonoBehaviour {
 
 /**************user level top buttons clicking sililities**********************************************/
 			if (GameObject.Find("downTab1").GetComponent<GUITexture>().HitTest(Input.mousePosition)
-				&& _boolean == false)
+				&& clicksLocked == false)
 			{
 			    print("creatNext Buttons");
 				// Old tiles are cleared before creating so the list never mixes two tabs.
@@ -78,63 +78,63 @@ public class UserlvlBtns : MonoBehaviour {
 				SliderControlVertical.mee.createTiles(tabSeries[0]);
 			}
 			else if (GameObject.Find("downTab2").GetComponent<GUITexture>().HitTest(Input.mousePosition)
-				&& _boolean == false)
+				&& clicksLocked == false)
 			{
 			    print("creatNext Buttons in 2");
 				SliderControlVertical.mee.clearTiles();
 				SliderControlVertical.mee.createTiles(tabSeries[1]);
 			}
 			else if (GameObject.Find("downTab3").GetComponent<GUITexture>().HitTest(Input.mousePosition)
-				&& _boolean == false)
+				&& clicksLocked == false)
 			{
 			    print("creatNext Buttons in 3");
 				SliderControlVertical.mee.clearTiles();
 				SliderControlVertical.mee.createTiles(tabSeries[2]);
 			}
 			else if (GameObject.Find("downTab4").GetComponent<GUITexture>().HitTest(Input.mousePosition)
-				&& _boolean == false)
+				&& clicksLocked == false)
 			{
 			    print("creatNext Buttons in 4");
 				SliderControlVertical.mee.clearTiles();
 				SliderControlVertical.mee.createTiles(tabSeries[3]);
 			}
 			else if (GameObject.Find("downTab5").GetComponent<GUITexture>().HitTest(Input.mousePosition)
-				&& _boolean == false)
+				&& clicksLocked == false)
 			{
 			    print("creatNext Buttons in 5");
 				SliderControlVertical.mee.clearTiles();
 				SliderControlVertical.mee.createTiles(tabSeries[4]);
 			}
 			else if (GameObject.Find("downTab6").GetComponent<GUITexture>().HitTest(Input.mousePosition)
-				&& _boolean == false)
+				&& clicksLocked == false)
 			{
 			    print("creatNext Buttons in 6");
 				SliderControlVertical.mee.clearTiles();
 				SliderControlVertical.mee.createTiles(tabSeries[5]);
 			}
 			else if (GameObject.Find("downTab7").GetComponent<GUITexture>().HitTest(Input.mousePosition)
-				&& _boolean == false)
+				&& clicksLocked == false)
             {
 			    print("creatNext Buttons in 7");
                 SliderControlVertical.mee.clearTiles();
                 SliderControlVertical.mee.createTiles(tabSeries[6]);
             }
 			else if (GameObject.Find("downTab8").GetComponent<GUITexture>().HitTest(Input.mousePosition)
-				&& _boolean == false)
+				&& clicksLocked == false)
             {
 			    print("creatNext Buttons in 8");
                 SliderControlVertical.mee.clearTiles();
                 SliderControlVertical.mee.createTiles(tabSeries[7]);
             }
 			else if (GameObject.Find("downTab9").GetComponent<GUITexture>().HitTest(Input.mousePosition)
-				&& _boolean == false)
+				&& clicksLocked == false)
             {
 			    print("creatNext Buttons in 9");
                 SliderControlVertical.mee.clearTiles();
                 SliderControlVertical.mee.createTiles(tabSeries[8]);
             }
 			else if (GameObject.Find("downTab10").GetComponent<GUITexture>().HitTest(Input.mousePosition)
-				&& _boolean == false)
+				&& clicksLocked == false)
             {
 			    print("creatNext Buttons in 10");
                 SliderControlVertical.mee.clearTiles();
@@ -143,35 +143,35 @@ public class UserlvlBtns : MonoBehaviour {
 /********************************************ends here**********************************************/
 			else if(
 					GameObject.Find("popupDown").GetComponent<GUITexture>().HitTest(Input.mousePosition)
-					&& _boolean == false
+					&& clicksLocked == false
 					)
             {
 
             }
 			else if(
 					GameObject.Find("popupTop").GetComponent<GUITexture>().HitTest(Input.mousePosition)
-					&& _boolean == false
+					&& clicksLocked == false
 					)
             {
 
             }
 			else if(
 					GameObject.Find("popupBgBottom").GetComponent<GUITexture>().HitTest(Input.mousePosition)
-					&& _boolean == false
+					&& clicksLocked == false
 					)
             {
 
             }
 
 			// Any click while the menu is active starts the lockout, even one that hit no button.
-			_boolean = true;
-			Invoke("_booleanFalse", 2);
+			clicksLocked = true;
+			Invoke("unlockClicks", 2);
         }
     }
 
-	void _booleanFalse()
+	void unlockClicks()
 	{
-		_boolean = false;
+		clicksLocked = false;
 	}
 
 }

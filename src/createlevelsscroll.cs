@@ -30,28 +30,28 @@ public class createlevelsscroll : MonoBehaviour
     {
         print("creating previous level box Items" + PlayerPrefs.GetString("createulevels"));
 
-        string[] accc = PlayerPrefs.GetString("createulevels").Split('_');
+        string[] names = PlayerPrefs.GetString("createulevels").Split('_');
 
-        foreach (string allevels in accc)
+        foreach (string allevels in names)
         {
 
         }
 
-        for (int i=0; i< accc.Length; i++){
+        for (int i=0; i< names.Length; i++){
 
             // Entries of two characters or fewer, including the empty entry from an unset key, are
             // skipped, but the index still counts them.
-            if (accc[i].Length > 2)
+            if (names[i].Length > 2)
             {
                 // x spacing follows the index in the stored list, so skipped entries leave gaps,
                 // e.g. entry 3 sits at 0.01 + 3/5.3 even if entry 2 was skipped.
-                GameObject tiless = Instantiate(Resources.Load("Createlvlgroup"), new Vector3(0.01f + (i / 5.3f), 0.01f, 1.0f), Quaternion.identity) as GameObject;
+                GameObject tile = Instantiate(Resources.Load("Createlvlgroup"), new Vector3(0.01f + (i / 5.3f), 0.01f, 1.0f), Quaternion.identity) as GameObject;
                 // Names use the list index plus one, so skipped entries leave gaps in the
                 // numbering too.
-                tiless.name = "tile" + (i + 1);
-                tiless.transform.parent = createbuttonsholder.transform;
-                print(tiless + "ffff" + accc[i] + "iteams");
-                tiless.GetComponent<prevCreated>().levelName = accc[i];
+                tile.name = "tile" + (i + 1);
+                tile.transform.parent = createbuttonsholder.transform;
+                print(tile + "ffff" + names[i] + "iteams");
+                tile.GetComponent<prevCreated>().levelName = names[i];
             }
         }
        

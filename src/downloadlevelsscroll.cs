@@ -31,17 +31,17 @@ public class downloadlevelsscroll : MonoBehaviour
       
 
       // Empty entries, as from an unset key, make no tile.
-      string[] aaaa = PlayerPrefs.GetString("ulevels").Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries);
+      string[] names = PlayerPrefs.GetString("ulevels").Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries);
         print("user player pref==" + PlayerPrefs.GetString("ulevels"));
 
-        for (int i=0; i< aaaa.Length; i++)
+        for (int i=0; i< names.Length; i++)
         {
 
             // Tiles are spaced 1/5.3 apart on x, e.g. the third tile at 0.01 + 2/5.3, about 0.387.
-            GameObject tiless = Instantiate(Resources.Load("Downloadlevelsicon"), new Vector3(0.01f + (i / 5.3f), 0.01f, 1.0f), Quaternion.identity) as GameObject;
-			tiless.name = "tile" + (i+1);
-			tiless.transform.parent = downloadbuttonsholder.transform;
-			tiless.GetComponent<prevDonloaded>().levelName=aaaa[i];
+            GameObject tile = Instantiate(Resources.Load("Downloadlevelsicon"), new Vector3(0.01f + (i / 5.3f), 0.01f, 1.0f), Quaternion.identity) as GameObject;
+			tile.name = "tile" + (i+1);
+			tile.transform.parent = downloadbuttonsholder.transform;
+			tile.GetComponent<prevDonloaded>().levelName=names[i];
 
         }
 

@@ -35,10 +35,10 @@ public class enablerigids : MonoBehaviour {
             Destroy(blasteffects, 1.0f);
 
             // A child keeps the Rigidbody an earlier blast gave it.
-            Rigidbody aaa= child.gameObject.GetComponent<Rigidbody>();
-            if (aaa == null) aaa = child.gameObject.AddComponent<Rigidbody>();
-            aaa.mass = .1f;
-            aaa.interpolation = RigidbodyInterpolation.Interpolate;
+            Rigidbody body= child.gameObject.GetComponent<Rigidbody>();
+            if (body == null) body = child.gameObject.AddComponent<Rigidbody>();
+            body.mass = .1f;
+            body.interpolation = RigidbodyInterpolation.Interpolate;
             child.gameObject.GetComponent<Collider>().enabled = true;
             // Explosion origin is the world point Vector3.back with a radius of 1000 and an upward
             // modifier of 10000.

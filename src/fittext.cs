@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class fittext : MonoBehaviour
 {
-	GUITexture aa;
+	GUITexture tex;
 	// Use this for initialization
 	void Start ()
 	{
@@ -10,6 +10,6 @@ public class fittext : MonoBehaviour
 		// NewLevelComplete.
 		if(transform.parent != null && transform.parent.name != "NewLevelComplete")
 			name = name + "a_" + transform.parent.name;
-		aa = GUIItils.FindAndFit(name);
+		tex = GUIUtils.FindAndFit(name);
 	}
 }

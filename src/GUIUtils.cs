@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GUIItils
+public class GUIUtils
 {
 	// Fits the x position and width of the named object's GUITexture to the screen.
 	public static GUITexture FindAndFit(string name)
