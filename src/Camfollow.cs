@@ -6,7 +6,6 @@ public class Camfollow : MonoBehaviour
 	public float height = 2.0f;
 	public float heightDamping = 2.0f;
 	public float rotationDamping = 3.0f;
-	private float bba = 0.65f;
 	public Transform player;
 	public Transform playerhead;
 	public GameObject wantedBike;

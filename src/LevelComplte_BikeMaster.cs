@@ -10,11 +10,9 @@ public class LevelComplte_BikeMaster : MonoBehaviour
 	private float slideDistance = 200f;
 	private string[] BadgeNames = { "Good Job!", "Exciting Drive!", "You did it!" };
 
-	static AdManager.RewardVideoCallback afw;
 	void OnEnable()
 	{
-		float timeToHoldText = 0.5f;
-		timeToHoldText = 0.2f;
+		float timeToHoldText = 0.2f;
 
 		Invoke ("Anim2", timeToHoldText);
 	}

@@ -209,7 +209,7 @@ public class LevelEditorController : MonoBehaviour {
 	
 	IEnumerator showLevelCompAnim()
 	{
-		GameObject eff = Instantiate (GameEffectsControler.instance.particleSystems [0]) as GameObject;
+		GameObject eff = Instantiate (GameEffectsControler.instance.particleSystems [0]);
 		
 		eff.transform.position = lcEffectsPos - new Vector3(xOffsets[0], -3, 0);
 		
@@ -217,7 +217,7 @@ public class LevelEditorController : MonoBehaviour {
 		// 8.5 and 10.
 		for (int i = 0; i < 3; i++) {
 			
-			eff = Instantiate (GameEffectsControler.instance.EndParticleEffects [i]) as GameObject;
+			eff = Instantiate (GameEffectsControler.instance.EndParticleEffects [i]);
 			
 			eff.transform.position = lcEffectsPos -  new Vector3(xOffsets[i], 0, 0);
 			

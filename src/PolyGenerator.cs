@@ -25,7 +25,6 @@ public class PolyGenerator : MonoBehaviour {
 		points.Clear ();
 		Vector3 pos = start.position;
 		Vector3 dir = (end.position - start.position);
-		Vector3 n_dir = dir;
 		dir.Normalize ();
 		for (int i = 0; i < 150; i++) {
 			Ray ray = new Ray(pos,-Vector3.up);

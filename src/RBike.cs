@@ -175,9 +175,8 @@ public class RBike : MonoBehaviour {
 		Menu_BikeMaster.goingtoFail = true;
 		if(SmoothFollowCs.mee)
 		SmoothFollowCs.mee.Islongview2 = false;
-		GetComponent<Rigidbody2D> ().isKinematic = true;
-		Rigidbody2D b = GetComponent<Rigidbody2D> ();
-		b.velocity = new Vector2 (0, 0);
+		body.isKinematic = true;
+		body.velocity = new Vector2 (0, 0);
 		bike3d_col.GetComponent<Rigidbody> ().isKinematic = false;
 		frontwheel.isKinematic = backwheel.isKinematic = true;
 
@@ -550,7 +549,6 @@ public class RBike : MonoBehaviour {
 			if(rayHit_back.collider != null)
 			{
 				body.AddForce( BikeDirection*BoostSpeed);
-				Isbooster = true;
 			}
 			yield return new WaitForSeconds(0.01f);
 

@@ -155,7 +155,7 @@ public class RBikeOpponent : MonoBehaviour
 		transform.position = pos;
 		
 		// vel and rot
-		transform.transform.rotation = Quaternion.Euler(Vector3.zero);
+		transform.rotation = Quaternion.Euler(Vector3.zero);
 		
 		// Flag cleared only after the move, so calls made during the wait are still dropped.
 		isRegenerating = false;
@@ -200,9 +200,8 @@ public class RBikeOpponent : MonoBehaviour
 		if (Menu_BikeMaster.IsMultiPlayer)
 			return;
 			
-		GetComponent<Rigidbody2D>().isKinematic = true;
-		Rigidbody2D v = GetComponent<Rigidbody2D>();
-		v.velocity = new Vector2(0,0);
+		body.isKinematic = true;
+		body.velocity = new Vector2(0,0);
 		bike3d_col.GetComponent<Rigidbody>().isKinematic = false;
 		frontwheel.isKinematic = backwheel.isKinematic = true;
 		
@@ -535,7 +534,6 @@ public class RBikeOpponent : MonoBehaviour
 				if(rayHit_back.collider != null)
 				{
 						body.AddForce(BikeDirection*BoostSpeed);
-						Isbooster = true;
 				}
 				yield return new WaitForSeconds(0.01f);
 				i++;

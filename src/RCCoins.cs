@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System;
 
 
 
@@ -42,16 +41,12 @@ public class RCCoins : MonoBehaviour
 	/// </summary>
 	public static System.TimeSpan GetFromLastTimer()
 	{
-		string temstr = "n";
-		System.TimeSpan tim;
-		tim = new System.TimeSpan();
+		System.TimeSpan elapsed = new System.TimeSpan();
 		if(PlayerPrefs.HasKey(claimTimeKey))
 		{
-			temstr = PlayerPrefs.GetString(claimTimeKey);
 			// Parsed with the current culture, so it relies on the same culture that StartTimer
 			// used to write it.
-			DateTime temp = System.DateTime.Parse(temstr);
-			tim = System.DateTime.Now - temp; 
+			elapsed = System.DateTime.Now - System.DateTime.Parse(PlayerPrefs.GetString(claimTimeKey));
 		
 		}
 		else
@@ -59,7 +54,7 @@ public class RCCoins : MonoBehaviour
 			print("Not saved time..");
 		}
 			
-		return tim;
+		return elapsed;
 	
 	}
 
@@ -131,8 +126,7 @@ public class RCCoins : MonoBehaviour
 	public static int GetCurrentDay()
 	{
 		
-		int y = PlayerPrefs.GetInt("BikeDay");
-		return y;
+		return PlayerPrefs.GetInt("BikeDay");
 	}
 
 		// level ciompelte coins crry forwardable coins.

@@ -4,8 +4,6 @@ using UnityEngine;
 public class RCollisionTester : MonoBehaviour
 {
 
-	GameObject mes;
-	
 	private bool collided;
 	
 	void Start()
@@ -103,8 +101,7 @@ public class RCollisionTester : MonoBehaviour
 			CollisionConverter cv = col.transform.parent.parent.GetComponent<CollisionConverter>();
 			if(cv == null) return;
 			
-			if(col.transform.parent.parent.GetComponent<CollisionConverter>())
-				col.transform.parent.parent.GetComponent<CollisionConverter>().ConvertCollisionTo3D();
+			cv.ConvertCollisionTo3D();
 		}
 		
 	}

@@ -24,7 +24,7 @@ public class SliderControlVertical : MonoBehaviour
 		levelboardopened = true;
 		for (int i = first; i < first + 100; i++)
 		{
-			GameObject tile = Instantiate(tilePrefab) as GameObject;
+			GameObject tile = Instantiate(tilePrefab);
 			tile.transform.parent = levelBoard.transform;
 			tile.name = "" + i;
 			tiles.Add(tile);

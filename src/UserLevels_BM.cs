@@ -52,7 +52,7 @@ public class UserLevels_BM : MonoBehaviour
 		}
 		
 		// Scaling starts 0.3 s in and staggers by 0.2 s, e.g. the third object starts at 0.7 s.
-		float delay=0f+0.3f;
+		float delay=0.3f;
 		foreach(GameObject go in objectsType2)
 		{
 			iTween.Stop(go);

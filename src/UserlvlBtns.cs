@@ -9,7 +9,7 @@ public class UserlvlBtns : MonoBehaviour {
     void Start()
     {
         // Group2 starts hidden; only the next-tab button fades it back in.
-        iTween.FadeTo(GameObject.Find("Group2").gameObject, iTween.Hash("alpha", 0, "time", .5f, "delay", 0.01, "easytype", "easeInExpo"));
+        iTween.FadeTo(GameObject.Find("Group2"), iTween.Hash("alpha", 0, "time", .5f, "delay", 0.01, "easytype", "easeInExpo"));
     }
 
 
@@ -56,16 +56,16 @@ public class UserlvlBtns : MonoBehaviour {
             // viewport positions shared by both branches.
             if (GameObject.Find("nextDownTabs").GetComponent<GUITexture>().HitTest(Input.mousePosition))
 			{
-					iTween.MoveTo(GameObject.Find("Group1").gameObject, iTween.Hash("x", -1f, "time", .8f, "delay", 0.05, "easytype", "easeInExpo"));
-					iTween.MoveTo(GameObject.Find("Group2").gameObject, iTween.Hash("x", .1282493f, "time", .8f, "delay", 0.05, "easytype", "easeOutExpo"));
-					iTween.FadeTo(GameObject.Find("Group2").gameObject, iTween.Hash("alpha", 1, "time", .5f, "delay", 0.05, "easytype", "easeInExpo"));
+					iTween.MoveTo(GameObject.Find("Group1"), iTween.Hash("x", -1f, "time", .8f, "delay", 0.05, "easytype", "easeInExpo"));
+					iTween.MoveTo(GameObject.Find("Group2"), iTween.Hash("x", .1282493f, "time", .8f, "delay", 0.05, "easytype", "easeOutExpo"));
+					iTween.FadeTo(GameObject.Find("Group2"), iTween.Hash("alpha", 1, "time", .5f, "delay", 0.05, "easytype", "easeInExpo"));
 			}
 
 			if (GameObject.Find("prevDownTabs").GetComponent<GUITexture>().HitTest(Input.mousePosition))
 			{
-					iTween.MoveTo(GameObject.Find("Group2").gameObject, iTween.Hash("x", 1.19058f, "time", .8f, "delay", 0.05, "easytype", "easeInExpo"));
-					iTween.MoveTo(GameObject.Find("Group1").gameObject, iTween.Hash("x", .1282493f, "time", .8f, "delay", 0.05, "easytype", "easeOutExpo"));
-					iTween.FadeTo(GameObject.Find("Group2").gameObject, iTween.Hash("alpha", 0, "time", .5f, "delay", 0.1, "easytype", "easeInExpo"));
+					iTween.MoveTo(GameObject.Find("Group2"), iTween.Hash("x", 1.19058f, "time", .8f, "delay", 0.05, "easytype", "easeInExpo"));
+					iTween.MoveTo(GameObject.Find("Group1"), iTween.Hash("x", .1282493f, "time", .8f, "delay", 0.05, "easytype", "easeOutExpo"));
+					iTween.FadeTo(GameObject.Find("Group2"), iTween.Hash("alpha", 0, "time", .5f, "delay", 0.1, "easytype", "easeInExpo"));
 			}
 
 /**************user level top buttons clicking sililities**********************************************/

@@ -25,7 +25,7 @@ public class createcubes : MonoBehaviour {
 
 					// Loads the "Point" prefab from a Resources folder and places it at the hit
 					// point.
-					GameObject Board =Instantiate(Resources.Load("Point") as GameObject, hit.point, Quaternion.identity) as GameObject;
+					Instantiate(Resources.Load("Point") as GameObject, hit.point, Quaternion.identity);
 						
 					}
 		}

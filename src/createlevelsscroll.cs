@@ -32,11 +32,6 @@ public class createlevelsscroll : MonoBehaviour
 
         string[] names = PlayerPrefs.GetString("createulevels").Split('_');
 
-        foreach (string allevels in names)
-        {
-
-        }
-
         for (int i=0; i< names.Length; i++){
 
             // Entries of two characters or fewer, including the empty entry from an unset key, are
