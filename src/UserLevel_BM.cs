@@ -13,14 +13,14 @@ public class UserLevel_BM : MonoBehaviour
 
 	string levelNameString = string.Empty;
 
-	public void TimeMsg(LVO voo)
+	public void TimeMsg(LVO level)
 	{		
-		Code.text = string.Empty+voo.levelname;
-		levelNameString = voo.levelname;
-		Name.text = voo.uname;
-		totalPlays.text = "Plays   "+voo.played;
+		Code.text = string.Empty+level.levelname;
+		levelNameString = level.levelname;
+		Name.text = level.uname;
+		totalPlays.text = "Plays   "+level.played;
 		// Whole-name match on the '_'-separated played list.
-		if(System.Array.IndexOf(PlayerPrefs.GetString("iplayedtheselevels", string.Empty).Split('_'), voo.levelname) >= 0)
+		if(System.Array.IndexOf(PlayerPrefs.GetString("iplayedtheselevels", string.Empty).Split('_'), level.levelname) >= 0)
 		{
 			// The tick is only ever switched on here, so a reused tile keeps an earlier tick.
 			tick.SetActive(true);
